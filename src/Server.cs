@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using TimeTableLinking.Globals;
 using TimeTableLinking.Objects;
 using TimeTableLinking.Utility;
+using Day = TimeTableLinking.Objects.Day;
 
 namespace TimeTableLinking.Database
 {

@@ -8,6 +8,7 @@ using TimeTableLinking.Globals;
 using TimeTableLinking.Objects;
 using ConnectServerVEMIS;
 using MessageBoxStyle;
+using Time_Constraints = TimeTableLinking.Objects.Time_Constraints;
 
 
 namespace TimeTableLinking.Database

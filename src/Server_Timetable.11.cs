@@ -33,7 +33,7 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherActivityTagMaxHoursDaily where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherActivityTagMaxHoursDaily where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" + @"(Activity_Tag = N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"') AND" +
                                                         @"(Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
@@ -471,7 +471,7 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeachersActivityTagMaxHoursDaily where (Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeachersActivityTagMaxHoursDaily where ( Activity_Tag =N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"') AND (Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();

@@ -42,10 +42,6 @@ namespace TimeTableLinking.Database
 
             return true;
         }
-        private static string EscapeSqlText(object oValue)
-        {
-            return oValue == null ? "" : oValue.ToString().Replace("'", "''");
-        }
         private bool Set_Space_ConstraintActivityPreferredRoom(List<Space_Constraint> lsConstraints)
         {
             try

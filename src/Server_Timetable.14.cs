@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using TimeTableLinking;
 using TimeTableLinking.Globals;
-using TimeTableLinking.Constraints;
+using Space_Constraints = TimeTableLinking.Objects.Space_Constraints;
 using TimeTableLinking.Utility;
 
 using TimeTableLinking.Objects;

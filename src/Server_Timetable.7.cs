@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using TimeTableLinking.Globals;
 using TimeTableLinking.Utility;
 
-using TimeTableLinking.Objects.Constraints;
 using TimeTableLinking.Objects.Space_Constraints;
 using TimeTableLinking.Objects.Time_Constraints;
 

@@ -6,7 +6,7 @@ using TimeTableLinking.Objects;
 
 namespace TimeTableLinking.Database
 {
-    internal class Server_Timetable : Server
+    internal partial class Server_Timetable : Server
     {
         #region Object
 
