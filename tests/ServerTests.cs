@@ -135,13 +135,10 @@ namespace Tests
             GMETHOD.g_nTimetableID = 4;
             List<Time_Constraint> constraints = Kinds(typeof(ConstraintBasicCompulsoryTime)).Cast<Time_Constraint>().ToList();
             Assert.Equal(62, constraints.Count);
-
             Assert.True(server.Commit_Time_Constraints_List(constraints));
             Assert.True(server.Commit_Time_Constraints_List(constraints));
 
-            AssertSameConstraints(constraints, server.Update_Time_Constraints_List());
-            Assert.Equal("2,1;3,3", Db.Query("VEMIS_Timetable",
-                "select Not_Available_Time_List from Time_ConstraintTeacherNotAvailableTimes where FK_TimetableID = @p0", 4)[0][0]);
+            AssertSameConstraints(constraints, server.Update_Time_Constraints_List(), "Time_ConstraintTeacherNotAvailableTimes");
         }
 
         [Fact]
@@ -150,13 +147,10 @@ namespace Tests
             GMETHOD.g_nTimetableID = 5;
             List<Space_Constraint> constraints = Kinds(typeof(ConstraintBasicCompulsorySpace)).Cast<Space_Constraint>().ToList();
             Assert.Equal(26, constraints.Count);
-
             Assert.True(server.Commit_Space_Constraints_List(constraints));
             Assert.True(server.Commit_Space_Constraints_List(constraints));
 
-            AssertSameConstraints(constraints, server.Update_Space_Constraints_List());
-            Assert.Equal("2,1;3,3", Db.Query("VEMIS_Timetable",
-                "select Not_Available_Time_List from Space_ConstraintRoomNotAvailableTimes where FK_TimetableID = @p0", 5)[0][0]);
+            AssertSameConstraints(constraints, server.Update_Space_Constraints_List(), "Space_ConstraintRoomNotAvailableTimes");
         }
 
         [Fact]
@@ -314,8 +308,14 @@ namespace Tests
             }
         }
 
-        static void AssertSameConstraints<T>(List<T> expected, List<T> actual)
+        /// <summary>
+        /// Each expected constraint is read back once with the same values, and the table of
+        /// times named holds the day and hour IDs.
+        /// </summary>
+        static void AssertSameConstraints<T>(List<T> expected, List<T> actual, string strTimesTable)
         {
+            Assert.Equal("2,1;3,3", Db.Query("VEMIS_Timetable", "select Not_Available_Time_List from " + strTimesTable
+                + " where FK_TimetableID = @p0", GMETHOD.g_nTimetableID)[0][0]);
             List<string> differences = new List<string>();
             foreach (T constraint in expected)
             {
