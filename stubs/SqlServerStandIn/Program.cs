@@ -61,7 +61,7 @@ class Session
                 {
                     case PreLogin: Send(PreLoginReply()); break;
                     case Login7: Send(Login(message)); break;
-                    case SqlBatch: Send(Execute(Encoding.Unicode.GetString(message, HeadersLength(message), message.Length - HeadersLength(message)), new List<SqliteParameter>())); break;
+                    case SqlBatch: Send(Execute(BatchText(message), new List<SqliteParameter>())); break;
                     case Rpc: Send(ExecuteRpc(message)); break;
                     case Attention: Send(Done(DoneAttn, 0, 0)); break;
                     default: Send(Error("Unsupported TDS message " + type)); break;
@@ -124,6 +124,13 @@ class Session
     static int HeadersLength(byte[] message)
     {
         return BitConverter.ToInt32(message, 0);
+    }
+
+    /// <summary>The UTF-16 SQL of a batch, after its headers.</summary>
+    static string BatchText(byte[] message)
+    {
+        int headers = HeadersLength(message);
+        return Encoding.Unicode.GetString(message, headers, message.Length - headers);
     }
 
     // ---- login ----
