@@ -63,6 +63,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -97,6 +98,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -131,6 +133,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -164,6 +167,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }

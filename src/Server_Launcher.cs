@@ -42,6 +42,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }

@@ -114,6 +114,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }

@@ -49,8 +49,8 @@ namespace TimeTableLinking.Database
                     {
                         Time_Constraints.ConstraintStudentsSetEarlyMaxBeginningsAtSecondHour constraint = (Time_Constraints.ConstraintStudentsSetEarlyMaxBeginningsAtSecondHour)TC;
 
-                        // If the connection fails, the failure is reported and the loop moves on
-                        // to the next constraint. The method still returns true in that case.
+                        // If the connection fails, the failure is reported and the method
+                        // returns false.
                         if (ConnectDatabase())
                         {
                             // The stored value is the ID returned by Entity2EntityID, not the raw
@@ -88,15 +88,17 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
-                // Reached even when some constraints were skipped because of a connection failure.
+                // Reached only when every matching constraint was stored or already present.
                 return true;
             }
             catch (Exception ex)
             {
                 // Reports the error to the user; the caller only sees false.
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -153,6 +155,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -160,6 +163,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -211,6 +215,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -218,6 +223,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -266,6 +272,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -273,6 +280,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -322,6 +330,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -329,6 +338,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -377,6 +387,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -384,6 +395,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -435,6 +447,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -442,6 +455,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -495,6 +509,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -502,6 +517,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -558,6 +574,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -565,6 +582,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -620,6 +638,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -627,6 +646,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -683,9 +703,9 @@ namespace TimeTableLinking.Database
                         }
                         else
                         {
-                            // The failure is reported and the loop continues, so the method can
-                            // return true with nothing saved.
+                            // The failure is reported and the method returns false.
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -693,6 +713,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }

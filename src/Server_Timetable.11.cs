@@ -49,6 +49,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -56,6 +57,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -93,6 +95,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -100,6 +103,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -132,6 +136,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -139,6 +144,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -171,6 +177,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -178,6 +185,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -210,6 +218,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -217,6 +226,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -249,6 +259,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -256,6 +267,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -288,6 +300,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -295,6 +308,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -327,6 +341,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -334,6 +349,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -366,6 +382,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -373,6 +390,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -408,6 +426,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -415,6 +434,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -447,6 +467,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -454,6 +475,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }
@@ -485,6 +507,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             this.ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -492,6 +515,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception err)
             {
+                this.m_sqlConnection.Close();
                 this.WarningSolution(err);
                 return false;
             }

@@ -56,6 +56,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -63,6 +64,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -103,6 +105,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -110,6 +113,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -149,6 +153,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -156,6 +161,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -195,6 +201,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -202,6 +209,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -244,6 +252,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -251,6 +260,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -290,6 +300,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -297,6 +308,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -336,6 +348,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -343,6 +356,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -382,6 +396,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -389,6 +404,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -428,6 +444,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -435,6 +452,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -474,6 +492,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -481,6 +500,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -520,6 +540,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -527,6 +548,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -566,6 +588,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -573,6 +596,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }

@@ -40,7 +40,12 @@ namespace TimeTableLinking.Database
             bool boResult_TSMBCPW = Set_Space_ConstraintTeachersMaxBuildingChangesPerWeek(lsSpaceConstraints);
             bool boResult_TSMGBBC = Set_Space_ConstraintTeachersMinGapsBetweenBuildingChanges(lsSpaceConstraints);
 
-            return true;
+            return boResult_CASPR && boResult_CASPRs && boResult_CATPR && boResult_CATPRs && boResult_CBCS &&
+                boResult_RNAT && boResult_STMBCPD && boResult_STMBCPW && boResult_STMGBBC &&
+                boResult_STSHR && boResult_STSHRs && boResult_STSMBCPD && boResult_STSMBCPW &&
+                boResult_STSMGBBC && boResult_SATPR && boResult_SATPRs && boResult_SPR && boResult_SPRs &&
+                boResult_THR && boResult_THRs && boResult_TMBCPD && boResult_TMBCPW && boResult_TMGBBC &&
+                boResult_TSMBCPD && boResult_TSMBCPW && boResult_TSMGBBC;
         }
         private bool Set_Space_ConstraintActivityPreferredRoom(List<Space_Constraint> lsConstraints)
         {
@@ -75,6 +80,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -84,6 +90,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -121,6 +128,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -129,6 +137,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -166,6 +175,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -174,6 +184,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -211,6 +222,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -219,6 +231,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -259,6 +272,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -267,6 +281,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -311,6 +326,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -319,6 +335,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -361,6 +378,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -369,6 +387,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -410,6 +429,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -418,6 +438,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -459,6 +480,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -467,6 +489,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -510,6 +533,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -518,6 +542,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -562,6 +587,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -570,6 +596,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }

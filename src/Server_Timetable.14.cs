@@ -79,9 +79,9 @@ namespace TimeTableLinking.Database
                         }
                         else
                         {
-                            // A failed connection still lets the loop continue, and the method
-                            // still returns true.
+                            // A failed connection stops the loop, and the method returns false.
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -89,6 +89,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception e)
             {
+                m_sqlConnection.Close();
                 WarningSolution(e);
                 return false;
             }
@@ -146,6 +147,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -153,6 +155,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception e)
             {
+                m_sqlConnection.Close();
                 WarningSolution(e);
                 return false;
             }
@@ -211,6 +214,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -218,6 +222,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception e)
             {
+                m_sqlConnection.Close();
                 WarningSolution(e);
                 return false;
             }
@@ -374,12 +379,13 @@ namespace TimeTableLinking.Database
                             lsNameConflict.Add(strReconstructedNameInTimeTable);
                         }
                     }
-                    // If Read throws, this disconnect is skipped. Only the warning runs, and the
-                    // names collected so far are still returned.
+                    // If Read throws, the catch disconnects and warns, and the names collected so
+                    // far are still returned.
                     DisconnectDatabase();
                 }
                 catch (Exception e)
                 {
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }

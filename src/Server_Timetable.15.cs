@@ -17,8 +17,8 @@ namespace TimeTableLinking.Database
         /// duplicate check compares the value columns, strColumns, within the timetable; the
         /// insert writes by position the weight, the values in strColumns' order and the timetable
         /// id, so strColumns must follow the table's column order. getValues gives the weight
-        /// first, then one value per column. A failed connection is reported and the loop goes on;
-        /// an exception is reported and gives false.
+        /// first, then one value per column. A failed connection or an exception is reported and
+        /// gives false.
         /// </summary>
         private bool Set_Constraints<TConstraint>(IEnumerable lsConstraints, string strTable,
             Func<TConstraint, object[]> getValues, params string[] strColumns)
@@ -58,6 +58,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -65,6 +66,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }

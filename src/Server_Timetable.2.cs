@@ -87,6 +87,7 @@ namespace TimeTableLinking.Database
 					// FormatException from Convert.ToInt32 on an empty or non-numeric value. Each
 					// object is added to the list before its fields are set. So the returned list
 					// keeps every row read so far, plus the row that failed, only partly filled.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -159,6 +160,7 @@ namespace TimeTableLinking.Database
 				{
 					// A conversion error keeps the rows already added, including the partly filled
 					// current one, and reports a warning instead of throwing.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -239,6 +241,7 @@ namespace TimeTableLinking.Database
 				{
 					// Failures in any row stop the loop. Rows read before the failure stay in the
 					// returned list.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -317,6 +320,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// A partial list may be returned after a warning.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -385,6 +389,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Rows read before an error remain in the result.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -453,6 +458,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// A failure mid-read leaves earlier rows in the list.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -521,6 +527,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Earlier rows are kept after a warning.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -586,6 +593,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Rows read before the error remain in the list.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -657,6 +665,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Earlier rows are kept after a warning.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -728,6 +737,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// A partial list may be returned after a warning.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -797,6 +807,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Rows read before the error stay in the list.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -859,6 +870,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Rows read before the error are kept.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -927,6 +939,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Earlier rows remain after a warning.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -999,6 +1012,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// A partly filled last row may be present in the returned list.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -1067,6 +1081,7 @@ namespace TimeTableLinking.Database
 				{
 					// Because Consecutive_If_Same_Day is parsed before the count, a bad flag
 					// leaves the count and list unset in the last row.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}
@@ -1136,6 +1151,7 @@ namespace TimeTableLinking.Database
 				catch (Exception exc)
 				{
 					// Rows read before an error stay in the result.
+					DisconnectDatabase();
 					WarningSolution(exc);
 				}
 			}

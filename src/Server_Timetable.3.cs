@@ -57,6 +57,7 @@ namespace TimeTableLinking.Database
                 {
                     // A failure here is reported but not rethrown. The caller gets a list that may
                     // be partial and cannot tell it apart from a complete one.
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -104,6 +105,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -145,6 +147,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -192,6 +195,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -234,6 +238,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -274,6 +279,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -314,6 +320,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -354,6 +361,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -399,6 +407,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -446,6 +455,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -491,6 +501,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -534,6 +545,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -581,6 +593,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -624,6 +637,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -667,6 +681,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }

@@ -54,14 +54,14 @@ namespace TimeTableLinking.Database
                         Maximum_Hours_Continuously = Convert.ToInt32(Reader["Maximum_Hours_Continuously"].ToString())
                     });
                 }
-                // The disconnect sits inside the try, so it runs only after every row has been
-                // read without error.
+                // A read error skips this line; the catch disconnects instead.
                 DisconnectDatabase();
             }
             catch (Exception Ex)
             {
                 // Any exception from the query, the reads or the conversions is shown as a warning
                 // and is not rethrown. The list keeps whatever rows were added before the failure.
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -100,6 +100,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -142,6 +143,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -188,6 +190,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -238,6 +241,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -287,6 +291,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -326,6 +331,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -365,6 +371,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -406,6 +413,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -443,6 +451,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -481,6 +490,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -519,6 +529,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -556,6 +567,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -593,6 +605,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;
@@ -630,6 +643,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception Ex)
             {
+                DisconnectDatabase();
                 WarningSolution(Ex);
             }
             return Times;

@@ -51,8 +51,7 @@ namespace TimeTableLinking.Database
                     }
 
                     // DisconnectDatabase sits inside the try, so it only runs when every row
-                    // converted. After an exception the catch reports it, but this method makes no
-                    // disconnect call on that path.
+                    // converted. After an exception the catch disconnects and reports it.
                     DisconnectDatabase();
                 }
                 catch (Exception e)
@@ -60,6 +59,7 @@ namespace TimeTableLinking.Database
                     // A failure partway through does not clear the list. Rules added before the
                     // bad row are still returned, so the caller can receive a partial set after a
                     // warning.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -108,13 +108,13 @@ namespace TimeTableLinking.Database
                         time_ConstraintTeacherNotAvailableTimes_List.Add(constraint);
                     }
 
-                    // The disconnect is skipped when any row or list conversion throws. Compare
-                    // the same pattern in the other readers.
+                    // When any row or list conversion throws, the catch disconnects instead.
                     DisconnectDatabase();
                 }
                 catch (Exception e)
                 {
                     // Rules already converted stay in the list that is returned after the warning.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -159,6 +159,7 @@ namespace TimeTableLinking.Database
                 {
                     // The reader stops at the first row that fails to convert. Earlier rules
                     // remain in the returned list.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -200,6 +201,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error; any rows converted before it are still returned.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -247,6 +249,7 @@ namespace TimeTableLinking.Database
                 {
                     // A failed ID mapping or number conversion lands here. Only the rows read
                     // before it are kept.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -286,6 +289,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Partial results survive an error, as in the other readers.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -326,6 +330,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Rows after the first bad one are not read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -366,6 +371,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Rows read before an error are still returned.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -405,6 +411,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -444,6 +451,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -483,6 +491,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -527,6 +536,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -569,6 +579,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -610,6 +621,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -651,6 +663,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }
@@ -692,6 +705,7 @@ namespace TimeTableLinking.Database
                 catch (Exception e)
                 {
                     // Reports the error and keeps any rows already read.
+                    DisconnectDatabase();
                     WarningSolution(e);
                 }
             }

@@ -100,14 +100,14 @@ namespace TimeTableLinking.Database
 									       Permanently_Locked = Convert.ToBoolean(sqlDataReader["Permanently_Locked"].ToString())
 									   });
 					// The disconnect sits inside the try, so it only runs when every row converts.
-					// After an exception the catch reports the error and the connection is not
-					// closed here.
+					// After an exception the catch disconnects and reports the error.
 					DisconnectDatabase();
 				} 
 				catch (Exception e) 
 				{
 					// The exception is handled here and not passed on, so the caller still
 					// receives a list in every case.
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -147,6 +147,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -178,6 +179,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -212,6 +214,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -238,6 +241,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -274,6 +278,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -304,6 +309,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}
@@ -334,6 +340,7 @@ namespace TimeTableLinking.Database
 				} 
 				catch (Exception e) 
 				{
+					DisconnectDatabase();
 					WarningSolution(e);
 				}
 			}

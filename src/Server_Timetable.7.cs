@@ -56,6 +56,7 @@ namespace TimeTableLinking.Database
                 {
                     // Exceptions are reported here and not rethrown, so the caller cannot tell a
                     // failed load from an empty one except through this warning.
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -99,6 +100,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -147,6 +149,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -186,6 +189,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -225,6 +229,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -265,6 +270,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -307,6 +313,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -351,6 +358,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -390,6 +398,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -434,6 +443,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -474,6 +484,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -518,6 +529,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -557,6 +569,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -596,6 +609,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }
@@ -635,6 +649,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception ex)
                 {
+                    DisconnectDatabase();
                     WarningSolution(ex);
                 }
             }

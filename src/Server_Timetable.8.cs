@@ -49,7 +49,7 @@ namespace TimeTableLinking.Database
                     while (reader.Read())
                     {
                         // int.Parse on the column text throws for a null or non-integer value,
-                        // which ends the loop in the catch and leaves the connection open.
+                        // which ends the loop in the catch, where the connection is closed.
                         lsConstraints.Add(
                                     new ConstraintTeachersMaxBuildingChangesPerDay()
                                     {
@@ -59,11 +59,12 @@ namespace TimeTableLinking.Database
                                 );
                     }
 
-                    // Only reached when every row parsed; the catch does not disconnect.
+                    // Only reached when every row parsed; the catch disconnects otherwise.
                     DisconnectDatabase();
                 }
                 catch (Exception exp)
                 {
+                    DisconnectDatabase();
                     WarningSolution(exp);
                 }
             }
@@ -107,6 +108,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception exp)
                 {
+                    DisconnectDatabase();
                     WarningSolution(exp);
                 }
             }
@@ -150,6 +152,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception exp)
                 {
+                    DisconnectDatabase();
                     WarningSolution(exp);
                 }
             }
@@ -219,6 +222,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -268,6 +272,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -390,6 +395,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -434,6 +440,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -447,123 +454,122 @@ namespace TimeTableLinking.Database
         /// </summary>
         public override bool Commit_Time_Constraints_List(List<Time_Constraint> lsTimeConstraints)
         {
-            // Each call overwrites result, and the method returns true whatever the steps report;
-            // failures surface only through the warnings each step shows.
+            // Every step runs; result turns false when any step reports a failure.
             bool result = true;
 
             #region Activity
 
-            result = Set_Time_ConstraintActivitiesEndStudentsDay(lsTimeConstraints);
-            result = Set_Time_ConstraintActivitiesNotOverlapping(lsTimeConstraints);
-            result = Set_Time_ConstraintActivitiesPreferredStartingTimes(lsTimeConstraints);
-            result = Set_Time_ConstraintActivitiesPreferredTimeSlots(lsTimeConstraints);
-            result = Set_Time_ConstraintActivitiesSameStartingDay(lsTimeConstraints);
-            result = Set_Time_ConstraintActivitiesSameStartingHour(lsTimeConstraints);
-            result = Set_Time_ConstraintActivitiesSameStartingTime(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesEndStudentsDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesNotOverlapping(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesPreferredStartingTimes(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesPreferredTimeSlots(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesSameStartingDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesSameStartingHour(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivitiesSameStartingTime(lsTimeConstraints);
 
-            result = Set_Time_ConstraintActivityEndsStudentsDay(lsTimeConstraints);
-            result = Set_Time_ConstraintActivityPreferredStartingTime(lsTimeConstraints);
-            result = Set_Time_ConstraintActivityPreferredStartingTimes(lsTimeConstraints);
-            result = Set_Time_ConstraintActivityPreferredTimeSlots(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivityEndsStudentsDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivityPreferredStartingTime(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivityPreferredStartingTimes(lsTimeConstraints);
+            result &= Set_Time_ConstraintActivityPreferredTimeSlots(lsTimeConstraints);
 
             #endregion Activity
 
 
             #region Basic
 
-            result = Set_Time_ConstraintBasicCompulsoryTime(lsTimeConstraints);
-            result = Set_Time_ConstraintBreakTimes(lsTimeConstraints);
+            result &= Set_Time_ConstraintBasicCompulsoryTime(lsTimeConstraints);
+            result &= Set_Time_ConstraintBreakTimes(lsTimeConstraints);
 
             #endregion Basic
 
 
             #region MaxDaysBetweenActivities
 
-            result = Set_Time_ConstraintMaxDaysBetweenActivities(lsTimeConstraints);
-            result = Set_Time_ConstraintMinDaysBetweenActivities(lsTimeConstraints);
+            result &= Set_Time_ConstraintMaxDaysBetweenActivities(lsTimeConstraints);
+            result &= Set_Time_ConstraintMinDaysBetweenActivities(lsTimeConstraints);
 
             #endregion MaxDaysBetweenActivities
 
 
             #region MinGapsBetweenActivities
 
-            result = Set_Time_ConstraintMinGapsBetweenActivities(lsTimeConstraints);
+            result &= Set_Time_ConstraintMinGapsBetweenActivities(lsTimeConstraints);
 
             #endregion MinGapsBetweenActivities
 
 
             #region Students
 
-            result = Set_Time_ConstraintStudentsActivityTagMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsActivityTagMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsEarlyMaxBeginningsAtSecondHour(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsIntervalMaxDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsMaxGapsPerDay(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsMaxGapsPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsMinHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsActivityTagMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsActivityTagMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsEarlyMaxBeginningsAtSecondHour(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsIntervalMaxDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsMaxGapsPerDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsMaxGapsPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsMinHoursDaily(lsTimeConstraints);
 
-            result = Set_Time_ConstraintStudentsSetActivityTagMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetActivityTagMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetEarlyMaxBeginningsAtSecondHour(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetIntervalMaxDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetMaxGapsPerDay(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetMaxGapsPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetMinHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintStudentsSetNotAvailableTimes(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetActivityTagMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetActivityTagMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetEarlyMaxBeginningsAtSecondHour(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetIntervalMaxDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetMaxGapsPerDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetMaxGapsPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetMinHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintStudentsSetNotAvailableTimes(lsTimeConstraints);
 
             #endregion Students
 
 
             #region Subactivities
 
-            result = Set_Time_ConstraintSubactivitiesPreferredStartingTimes(lsTimeConstraints);
-            result = Set_Time_ConstraintSubactivitiesPreferredTimeSlots(lsTimeConstraints);
+            result &= Set_Time_ConstraintSubactivitiesPreferredStartingTimes(lsTimeConstraints);
+            result &= Set_Time_ConstraintSubactivitiesPreferredTimeSlots(lsTimeConstraints);
 
             #endregion Subactivities
 
 
             #region Teacher
 
-            result = Set_Time_ConstraintTeacherActivityTagMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherActivityTagMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherIntervalMaxDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMaxDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMaxGapsPerDay(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMaxGapsPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMinDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherMinHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintTeacherNotAvailableTimes(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherActivityTagMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherActivityTagMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherIntervalMaxDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMaxDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMaxGapsPerDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMaxGapsPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMinDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherMinHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeacherNotAvailableTimes(lsTimeConstraints);
 
-            result = Set_Time_ConstraintTeachersActivityTagMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersActivityTagMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersIntervalMaxDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMaxDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMaxGapsPerDay(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMaxGapsPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMaxHoursContinuously(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMaxHoursDaily(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMinDaysPerWeek(lsTimeConstraints);
-            result = Set_Time_ConstraintTeachersMinHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersActivityTagMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersActivityTagMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersIntervalMaxDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMaxDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMaxGapsPerDay(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMaxGapsPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMaxHoursContinuously(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMaxHoursDaily(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMinDaysPerWeek(lsTimeConstraints);
+            result &= Set_Time_ConstraintTeachersMinHoursDaily(lsTimeConstraints);
 
             #endregion Teacher
 
 
             #region TwoActivities
 
-            result = Set_Time_ConstraintThreeActivitiesGrouped(lsTimeConstraints);
-            result = Set_Time_ConstraintTwoActivitiesConsecutive(lsTimeConstraints);
-            result = Set_Time_ConstraintTwoActivitiesGrouped(lsTimeConstraints);
-            result = Set_Time_ConstraintTwoActivitiesOrdered(lsTimeConstraints);
+            result &= Set_Time_ConstraintThreeActivitiesGrouped(lsTimeConstraints);
+            result &= Set_Time_ConstraintTwoActivitiesConsecutive(lsTimeConstraints);
+            result &= Set_Time_ConstraintTwoActivitiesGrouped(lsTimeConstraints);
+            result &= Set_Time_ConstraintTwoActivitiesOrdered(lsTimeConstraints);
 
             #endregion TwoActivities
 
-            return true;
+            return result;
         }
 
         /// <summary>
@@ -620,9 +626,9 @@ namespace TimeTableLinking.Database
                         }
                         else
                         {
-                            // Unlike the list commits, this does not return; the method can still
-                            // return true after connection failures.
+                            // Like the list commits, this stops at the first connection failure.
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -631,6 +637,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -681,6 +688,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -689,6 +697,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }
@@ -752,6 +761,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -760,6 +770,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception exp)
             {
+                m_sqlConnection.Close();
                 WarningSolution(exp);
                 return false;
             }

@@ -54,6 +54,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -61,6 +62,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -96,6 +98,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -103,6 +106,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -138,6 +142,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -145,6 +150,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -180,6 +186,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -187,6 +194,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -222,6 +230,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -229,6 +238,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -268,6 +278,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -275,6 +286,7 @@ namespace TimeTableLinking.Database
             }
             catch(Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -312,6 +324,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -319,6 +332,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -357,6 +371,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -364,6 +379,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -399,6 +415,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -406,6 +423,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -442,6 +460,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -449,6 +468,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -484,6 +504,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -491,6 +512,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }
@@ -527,6 +549,7 @@ namespace TimeTableLinking.Database
                         else
                         {
                             ConnectionFailureSolution();
+                            return false;
                         }
                     }
                 }
@@ -534,6 +557,7 @@ namespace TimeTableLinking.Database
             }
             catch (Exception ex)
             {
+                m_sqlConnection.Close();
                 WarningSolution(ex);
                 return false;
             }

@@ -53,7 +53,7 @@ namespace TimeTableLinking.Database
                         });
                     }
                     // The disconnect is reached only when every row is read without an exception.
-                    // If a row fails, the catch reports it and this line is skipped.
+                    // If a row fails, this line is skipped and the catch disconnects and reports it.
                     DisconnectDatabase();
                 }
                 catch (Exception exception)
@@ -61,6 +61,7 @@ namespace TimeTableLinking.Database
                     // The error is reported and the rooms read before the failing row are still
                     // returned. A caller may therefore get a partial list with no sign that it is
                     // incomplete.
+                    DisconnectDatabase();
                     WarningSolution(exception);
                 }
             }
@@ -93,6 +94,7 @@ namespace TimeTableLinking.Database
                 catch (Exception exception)
                 {
                     // As with rooms, the buildings read up to the failure are returned.
+                    DisconnectDatabase();
                     WarningSolution(exception);
                 }
             }
@@ -185,6 +187,7 @@ namespace TimeTableLinking.Database
                 {
                     // Activities already merged before the failing row are returned as they stand.
                     // A later row with the same Id would have added another teacher.
+                    DisconnectDatabase();
                     WarningSolution(exception);
                 }
             }
@@ -214,6 +217,7 @@ namespace TimeTableLinking.Database
                 }
                 catch (Exception exception)
                 {
+                    DisconnectDatabase();
                     WarningSolution(exception);
                 }
             }
