@@ -187,7 +187,11 @@ namespace TimeTableLinking.Database
             Comments comments = new Comments();
 
             /* Truy vấn mã học kỳ và mã năm học, đồng thời tìm tên của vừa năm học và học kỳ */
-            ConnectDatabase();
+            if (!ConnectDatabase())
+            {
+                ConnectionFailureSolution();
+                return comments;
+            }
             SqlDataReader sqlReader = DataReaderSolution("select HocKyID, NamHocID from ThamSoHeThong");
             // The last row of ThamSoHeThong decides the current term and year codes.
             while (sqlReader.Read())

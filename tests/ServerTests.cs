@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Reflection;
 using TimeTableLinking.Database;
 using TimeTableLinking.Globals;
@@ -230,32 +231,51 @@ namespace Tests
         }
 
         [Fact]
-        public void A_database_that_cannot_be_reached_shows_the_connection_form_and_gives_an_empty_list()
+        public void A_database_that_cannot_be_reached_shows_the_connection_form_and_gives_an_empty_list_or_false()
         {
             Db.Execute("VEMIS_Common", "insert into DM_TietHoc values (@p0, @p1)", "1", "Tiết 1");
             string settings = File.ReadAllText("Con_VEMIS_Common.obj");
+            string timetableSettings = File.ReadAllText("Con_VEMIS_Timetable.obj");
             try
             {
                 File.WriteAllText("Con_VEMIS_Common.obj", "Data Source=127.0.0.1,1;Initial Catalog=VEMIS_Common;User ID=sa;Password=x;Connect Timeout=2");
                 Assert.Empty(server.Update_Hours_List());
                 File.Delete("Con_VEMIS_Common.obj");
                 Assert.Empty(server.Update_Hours_List());
+                Assert.Null(server.Update_Comments().MaHocKy);
+                File.Delete("Con_VEMIS_Timetable.obj");
+                Assert.False(server.Commit_Time_Constraints_List(new List<Time_Constraint> { new ConstraintActivitiesEndStudentsDay() }));
+                Assert.False(server.Commit_Space_Constraints_List(new List<Space_Constraint> { new ConstraintTeachersMaxBuildingChangesPerDay() }));
             }
             finally
             {
                 File.WriteAllText("Con_VEMIS_Common.obj", settings);
+                File.WriteAllText("Con_VEMIS_Timetable.obj", timetableSettings);
             }
-            Assert.Equal(2, Dialogs.Take().Count(d => d.StartsWith("FormConnection")));
+            Assert.Equal(5, Dialogs.Take().Count(d => d.StartsWith("FormConnection")));
         }
 
         [Fact]
-        public void A_row_that_fails_to_read_shows_the_warning_and_keeps_the_rows_before_it()
+        public void A_row_that_fails_to_read_or_write_shows_the_warning_keeps_the_rows_before_it_and_closes_the_connection()
         {
             Db.Execute("VEMIS_Timetable", "insert into Object_Room values (@p0, @p1, @p2, @p3), (@p4, @p1, @p5, @p3)", "P1", "Nhà A", 30, 9, "P2", null);
             GMETHOD.g_nTimetableID = 9;
+            int open = OpenConnections();
 
             Assert.Equal(new[] { "P1" }, server.Update_Rooms_List().Select(r => r.Name));
             Assert.Contains("FormatException", Assert.Single(Dialogs.Take()));
+            Assert.Equal(open, OpenConnections());
+
+            Assert.False(server.Commit_Rooms_List(new List<Room> { new Room { Name = "P3", Capacity = 20 } }));
+            Assert.Contains("NullReferenceException", Assert.Single(Dialogs.Take()));
+            Assert.Equal(open, OpenConnections());
+        }
+
+        /// <summary>The connections from this process to the stand-in that are still open.</summary>
+        static int OpenConnections()
+        {
+            return IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(connection => connection.RemoteEndPoint.Port == 14330 && connection.State == TcpState.Established);
         }
 
         static Activity Activity(int id, params string[] teachers)
