@@ -15,17 +15,6 @@ namespace TimeTableLinking.Database
 {
     partial class Server_Timetable : Server
     {
-        /// <summary>
-        /// Escapes a value for use inside a quoted SQL text literal
-        /// </summary>
-        private static string QuoteSqlText(object value)
-        {
-            // Doubles each single quote so the value stays inside an N'...' literal; for example,
-            // it's becomes it''s. A null value becomes empty text, so null and empty values match
-            // the same stored row.
-            return value == null ? "" : value.ToString().Replace("'", "''");
-        }
-
         #region "Set: Time_Constraint of Students"
 
         /// <summary>
@@ -56,7 +45,7 @@ namespace TimeTableLinking.Database
                             // The stored value is the ID returned by Entity2EntityID, not the raw
                             // field. The duplicate check and the insert must both use this same
                             // converted text or they will never match.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // The duplicate check compares every value column except
                             // Weight_Percentage, scoped to the current timetable. A rule that
                             // differs only in weight counts as already saved and is not inserted
@@ -123,9 +112,9 @@ namespace TimeTableLinking.Database
                         {
                             // Both hour bounds are converted from hour entities to IDs before they
                             // are compared and stored.
-                            string Interval_Start_HourID = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Interval_Start_HourID, GMETHOD.EntityType.Hour));
-                            string Interval_End_HourID = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Interval_End_HourID, GMETHOD.EntityType.Hour));
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Interval_Start_HourID = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Interval_Start_HourID, GMETHOD.EntityType.Hour));
+                            string Interval_End_HourID = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Interval_End_HourID, GMETHOD.EntityType.Hour));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // The check includes both interval bounds, the day count and the
                             // students. Weight is left out, as in the other methods.
                             SqlDataReader sqldataTCID = DataReaderSolution(
@@ -188,7 +177,7 @@ namespace TimeTableLinking.Database
                         {
                             // Converted once and reused in both the check and the insert so the
                             // texts match.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // Only the students, the gap maximum and the timetable identify an
                             // existing row here.
                             SqlDataReader sqldataTCID = DataReaderSolution(
@@ -247,7 +236,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             // Converted once and reused in both statements.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // Only the gap maximum, the students and the timetable identify an
                             // existing row.
                             SqlDataReader sqldataTCID = DataReaderSolution(
@@ -304,7 +293,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             // Converted once and reused in both statements.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // Only the students, the hour maximum and the timetable identify an
                             // existing row.
                             SqlDataReader sqldataTCID = DataReaderSolution(
@@ -362,7 +351,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             // Converted once and reused in both statements.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // Only the students, the daily maximum and the timetable identify an
                             // existing row.
                             SqlDataReader sqldataTCID = DataReaderSolution(
@@ -419,7 +408,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             // Converted once and reused in both statements.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // Allow_Empty_Days is compared as quoted text, so it must be written
                             // the same way in the check and the insert. Otherwise an existing row
                             // is not found and a second one is saved.
@@ -427,7 +416,7 @@ namespace TimeTableLinking.Database
                              "select * from Time_ConstraintStudentsSetMinHoursDaily" +
                              " where (Minimum_Hours_Daily = " + constraint.Minimum_Hours_Daily +
                              " ) AND (Students = N'" + Students +
-                             "') AND(Allow_Empty_Days = N'" + QuoteSqlText(constraint.Allow_Empty_Days) +
+                             "') AND(Allow_Empty_Days = N'" + EscapeSqlText(constraint.Allow_Empty_Days) +
                              "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")");
                             if (!sqldataTCID.HasRows)
                             {
@@ -437,7 +426,7 @@ namespace TimeTableLinking.Database
                                 // text, timetable.
                                 int rNumber = ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetMinHoursDaily values (" +
-                                constraint.Weight_Percentage + ", " + constraint.Minimum_Hours_Daily + ", N'" + Students + "', N'" + QuoteSqlText(constraint.Allow_Empty_Days) +
+                                constraint.Weight_Percentage + ", " + constraint.Minimum_Hours_Daily + ", N'" + Students + "', N'" + EscapeSqlText(constraint.Allow_Empty_Days) +
                                 "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -479,10 +468,10 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             // Converted once and reused in both statements.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
                             // The whole list of times is stored and compared as one string. Only
                             // an identical list text counts as already saved.
-                            string Not_Available_Time_List = QuoteSqlText(constraint.GetStringIDs());
+                            string Not_Available_Time_List = EscapeSqlText(constraint.GetStringIDs());
                             // The check uses the students and the list text but not
                             // Number_of_Not_Available_Times or the weight. Two rows that differ
                             // only in those values are treated as the same rule.
@@ -542,17 +531,17 @@ namespace TimeTableLinking.Database
                         {
                             // Students and subject are stored as IDs. The teacher is stored as
                             // given, only quote-escaped.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
-                            string Subject = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Subject, GMETHOD.EntityType.Subject));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Subject = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Subject, GMETHOD.EntityType.Subject));
                             // The list of starting times is stored and compared as one string.
-                            string Preferred_Starting_Time_List = QuoteSqlText(constraint.GetStringIDs());
+                            string Preferred_Starting_Time_List = EscapeSqlText(constraint.GetStringIDs());
                             // The check covers the component number, teacher, students, subject
                             // and list text. Activity_Tag, the number of starting times and the
                             // weight are not compared, so rules that differ only in those values
                             // are not inserted twice.
                             SqlDataReader sqldataTCID = DataReaderSolution(
                             "select * from Time_ConstraintSubactivitiesPreferredStartingTimes" +
-                            " where (Component_Number = " + constraint.Component_Number + ") AND (Teacher = N'" + QuoteSqlText(constraint.Teacher) + "') AND (Students = N'" + Students +
+                            " where (Component_Number = " + constraint.Component_Number + ") AND (Teacher = N'" + EscapeSqlText(constraint.Teacher) + "') AND (Students = N'" + Students +
                             "') AND (Subject = N'" + Subject + "') AND (Preferred_Starting_Time_List = N'" + Preferred_Starting_Time_List +
                             "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")");
                             if (!sqldataTCID.HasRows)
@@ -563,8 +552,8 @@ namespace TimeTableLinking.Database
                                 // subject, activity tag, number of times, list text, timetable.
                                 int rNumber = ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintSubactivitiesPreferredStartingTimes values (" +
-                                constraint.Weight_Percentage + ", " + constraint.Component_Number + ", N'" + QuoteSqlText(constraint.Teacher) + "', N'" + Students +
-                                "', N'" + Subject + "', N'" + QuoteSqlText(constraint.Activity_Tag) +
+                                constraint.Weight_Percentage + ", " + constraint.Component_Number + ", N'" + EscapeSqlText(constraint.Teacher) + "', N'" + Students +
+                                "', N'" + Subject + "', N'" + EscapeSqlText(constraint.Activity_Tag) +
                                 "', " + constraint.Number_of_Preferred_Starting_Times + ", N'" + Preferred_Starting_Time_List + "'," + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -607,16 +596,16 @@ namespace TimeTableLinking.Database
                         {
                             // Students and subject are stored as IDs. The teacher is stored as
                             // given, only quote-escaped.
-                            string Students = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
-                            string Subject = QuoteSqlText(GMETHOD.Entity2EntityID(constraint.Subject, GMETHOD.EntityType.Subject));
+                            string Students = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Students, GMETHOD.EntityType.StudentsSet));
+                            string Subject = EscapeSqlText(GMETHOD.Entity2EntityID(constraint.Subject, GMETHOD.EntityType.Subject));
                             // The list of time slots is stored and compared as one string.
-                            string Preferred_TimeSlot_List = QuoteSqlText(constraint.GetStringIDs());
+                            string Preferred_TimeSlot_List = EscapeSqlText(constraint.GetStringIDs());
                             // Unlike the starting-times check, this one also compares
                             // Number_of_Preferred_Time_Slots. Activity_Tag and the weight are
                             // still not compared.
                             SqlDataReader sqldataTCID = DataReaderSolution(
                          "select * from Time_ConstraintSubactivitiesPreferredTimeSlots" +
-                         " where (Component_Number = " + constraint.Component_Number + ") AND (Teacher = N'" + QuoteSqlText(constraint.Teacher) + "') AND (Students = N'" + Students +
+                         " where (Component_Number = " + constraint.Component_Number + ") AND (Teacher = N'" + EscapeSqlText(constraint.Teacher) + "') AND (Students = N'" + Students +
                          "') AND (Subject = N'" + Subject + "') AND (Number_of_Preferred_Time_Slots = " + constraint.Number_of_Preferred_Time_Slots +
                          ") AND (Preferred_TimeSlot_List = N'" + Preferred_TimeSlot_List + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")");
                             if (!sqldataTCID.HasRows)
@@ -627,8 +616,8 @@ namespace TimeTableLinking.Database
                                 // subject, activity tag, number of slots, list text, timetable.
                                 int rNumber = ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintSubactivitiesPreferredTimeSlots values (" +
-                                constraint.Weight_Percentage + ", " + constraint.Component_Number + ", N'" + QuoteSqlText(constraint.Teacher) + "', N'" + Students +
-                                "', N'" + Subject + "', N'" + QuoteSqlText(constraint.Activity_Tag) +
+                                constraint.Weight_Percentage + ", " + constraint.Component_Number + ", N'" + EscapeSqlText(constraint.Teacher) + "', N'" + Students +
+                                "', N'" + Subject + "', N'" + EscapeSqlText(constraint.Activity_Tag) +
                                 "', " + constraint.Number_of_Preferred_Time_Slots + ", N'" + Preferred_TimeSlot_List + "'," + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -680,8 +669,8 @@ namespace TimeTableLinking.Database
                             // timetable but not the weight.
                             SqlDataReader sqldataTCID = DataReaderSolution(
                               "select * from Time_ConstraintTeacherActivityTagMaxHoursContinuously" +
-                              " where (Teacher = N'" + QuoteSqlText(constraint.Teacher) +
-                              "' ) AND(Activity_Tag = N'" + QuoteSqlText(constraint.Activity_Tag) +
+                              " where (Teacher = N'" + EscapeSqlText(constraint.Teacher) +
+                              "' ) AND(Activity_Tag = N'" + EscapeSqlText(constraint.Activity_Tag) +
                               "') AND(Maximum_Hours_Continuously = " + constraint.Maximum_Hours_Continuously +
                               ") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")");
                             if (!sqldataTCID.HasRows)
@@ -694,7 +683,7 @@ namespace TimeTableLinking.Database
                                 // hours, timetable.
                                 int rNumber = ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintTeacherActivityTagMaxHoursContinuously values (" +
-                                constraint.Weight_Percentage + ", N'" + QuoteSqlText(constraint.Teacher) + "', N'" + QuoteSqlText(constraint.Activity_Tag) +
+                                constraint.Weight_Percentage + ", N'" + EscapeSqlText(constraint.Teacher) + "', N'" + EscapeSqlText(constraint.Activity_Tag) +
                                 "', " + constraint.Maximum_Hours_Continuously + ", " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }

@@ -16,11 +16,6 @@ namespace TimeTableLinking.Database
     #region Timetable
     internal partial class Server_Timetable : Database.Server
     {
-        private static string QuoteSqlLiteral(object value)
-        {
-            return value == null ? String.Empty : value.ToString().Replace("'", "''");
-        }
-
         private bool Set_Time_ConstraintTeacherActivityTagMaxHoursDaily(List<Time_Constraint> lsConstraints)
         {
             try
@@ -33,13 +28,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherActivityTagMaxHoursDaily where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" + @"(Activity_Tag = N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"') AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherActivityTagMaxHoursDaily where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" + @"(Activity_Tag = N'" + EscapeSqlText(tmp.Activity_Tag) + @"') AND" +
                                                         @"(Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherActivityTagMaxHoursDaily values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"', " + tmp.Maximum_Hours_Daily + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', N'" + EscapeSqlText(tmp.Activity_Tag) + @"', " + tmp.Maximum_Hours_Daily + @", " + GMETHOD.g_nTimetableID + @")");
 
                                 this.DisconnectDatabase();
                             }
@@ -78,14 +73,14 @@ namespace TimeTableLinking.Database
                             String tmpStart = GMETHOD.Entity2EntityID(tmp.Interval_Start_HourID, GMETHOD.EntityType.HOUR);
                             String tmpEnd = GMETHOD.Entity2EntityID(tmp.Interval_End_HourID, GMETHOD.EntityType.HOUR);
 
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherIntervalMaxDaysPerWeek where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
-                                                        @"(Interval_Start_HourID = N'" + QuoteSqlLiteral(tmpStart) + @"') AND(Interval_End_HourID = N'" + QuoteSqlLiteral(tmpEnd) + @"') AND(Max_Days_Per_Week = " + tmp.Max_Days_Per_Week + @") AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherIntervalMaxDaysPerWeek where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
+                                                        @"(Interval_Start_HourID = N'" + EscapeSqlText(tmpStart) + @"') AND(Interval_End_HourID = N'" + EscapeSqlText(tmpEnd) + @"') AND(Max_Days_Per_Week = " + tmp.Max_Days_Per_Week + @") AND" +
                                                         @" (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherIntervalMaxDaysPerWeek values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', N'" + QuoteSqlLiteral(tmpStart) + @"', N'" + QuoteSqlLiteral(tmpEnd) + @"', " + tmp.Max_Days_Per_Week + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', N'" + EscapeSqlText(tmpStart) + @"', N'" + EscapeSqlText(tmpEnd) + @"', " + tmp.Max_Days_Per_Week + @", " + GMETHOD.g_nTimetableID + @")");
 
                                 this.DisconnectDatabase();
                             }
@@ -121,13 +116,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxDaysPerWeek where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxDaysPerWeek where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
                                                         @"(Max_Days_Per_Week = " + tmp.Max_Days_Per_Week + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMaxDaysPerWeek values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Max_Days_Per_Week + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Max_Days_Per_Week + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -162,13 +157,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxGapsPerDay where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxGapsPerDay where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
                                                         @"(Max_Gaps = " + tmp.Max_Gaps + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMaxGapsPerDay values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Max_Gaps + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Max_Gaps + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -204,12 +199,12 @@ namespace TimeTableLinking.Database
                         if (this.ConnectDatabase())
                         {
                             if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxGapsPerWeek where (Max_Gaps = " + tmp.Max_Gaps + @" ) AND" +
-                                                        @"(Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
+                                                        @"(Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMaxGapsPerWeek values (" +
-                                    tmp.Weight_Percentage + @", " + tmp.Max_Gaps + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", " + tmp.Max_Gaps + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -244,13 +239,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxHoursContinuously where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxHoursContinuously where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
                                                     @"(Maximum_Hours_Continuously = " + tmp.Maximum_Hours_Continuously + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMaxHoursContinuously values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Maximum_Hours_Continuously + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Maximum_Hours_Continuously + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -285,13 +280,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxHoursDaily where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMaxHoursDaily where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
                                                     @" (Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMaxHoursDaily values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Maximum_Hours_Daily + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Maximum_Hours_Daily + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -326,13 +321,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMinDaysPerWeek where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMinDaysPerWeek where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
                                                     @" (Minimum_Days_Per_Week = " + tmp.Minimum_Days_Per_Week + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMinDaysPerWeek values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Minimum_Days_Per_Week + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Minimum_Days_Per_Week + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -367,13 +362,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMinHoursDaily where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
-                                                    @" (Minimum_Hours_Daily = " + tmp.Minimum_Hours_Daily + @") AND (Allow_Empty_Days = N'" + QuoteSqlLiteral(tmp.Allow_Empty_Days) + @"') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherMinHoursDaily where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
+                                                    @" (Minimum_Hours_Daily = " + tmp.Minimum_Hours_Daily + @") AND (Allow_Empty_Days = N'" + EscapeSqlText(tmp.Allow_Empty_Days) + @"') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherMinHoursDaily values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Minimum_Hours_Daily + @", N'" + QuoteSqlLiteral(tmp.Allow_Empty_Days) + @"', " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Minimum_Hours_Daily + @", N'" + EscapeSqlText(tmp.Allow_Empty_Days) + @"', " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -410,13 +405,13 @@ namespace TimeTableLinking.Database
                         {
                             String tmpHourIDs = tmp.GetStringIDs();
 
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherNotAvailableTimes where (Teacher = N'" + QuoteSqlLiteral(tmp.Teacher) + @"' ) AND" +
-                                                    @" (Not_Available_Time_List = N'" + QuoteSqlLiteral(tmpHourIDs) + @"') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeacherNotAvailableTimes where (Teacher = N'" + EscapeSqlText(tmp.Teacher) + @"' ) AND" +
+                                                    @" (Not_Available_Time_List = N'" + EscapeSqlText(tmpHourIDs) + @"') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeacherNotAvailableTimes values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Teacher) + @"', " + tmp.Number_of_Not_Available_Times + @", N'" + QuoteSqlLiteral(tmpHourIDs) + @"', " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Teacher) + @"', " + tmp.Number_of_Not_Available_Times + @", N'" + EscapeSqlText(tmpHourIDs) + @"', " + GMETHOD.g_nTimetableID + @")");
 
                                 this.DisconnectDatabase();
                             }
@@ -452,13 +447,13 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeachersActivityTagMaxHoursContinuously where ( Activity_Tag =N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"') AND" +
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeachersActivityTagMaxHoursContinuously where ( Activity_Tag =N'" + EscapeSqlText(tmp.Activity_Tag) + @"') AND" +
                                                     @" (Maximum_Hours_Continuously = " + tmp.Maximum_Hours_Continuously + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeachersActivityTagMaxHoursContinuously values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"', " + tmp.Maximum_Hours_Continuously + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Activity_Tag) + @"', " + tmp.Maximum_Hours_Continuously + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else
@@ -493,12 +488,12 @@ namespace TimeTableLinking.Database
 
                         if (this.ConnectDatabase())
                         {
-                            if (!DataReaderSolution(@"select * from Time_ConstraintTeachersActivityTagMaxHoursDaily where ( Activity_Tag =N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"') AND (Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
+                            if (!DataReaderSolution(@"select * from Time_ConstraintTeachersActivityTagMaxHoursDaily where ( Activity_Tag =N'" + EscapeSqlText(tmp.Activity_Tag) + @"') AND (Maximum_Hours_Daily = " + tmp.Maximum_Hours_Daily + @") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + @")").HasRows)
                             {
                                 this.DisconnectDatabase();
                                 this.ConnectDatabase();
                                 this.ExecuteNonQuerySolution(@"insert into Time_ConstraintTeachersActivityTagMaxHoursDaily values (" +
-                                    tmp.Weight_Percentage + @", N'" + QuoteSqlLiteral(tmp.Activity_Tag) + @"', " + tmp.Maximum_Hours_Daily + @", " + GMETHOD.g_nTimetableID + @")");
+                                    tmp.Weight_Percentage + @", N'" + EscapeSqlText(tmp.Activity_Tag) + @"', " + tmp.Maximum_Hours_Daily + @", " + GMETHOD.g_nTimetableID + @")");
                                 this.DisconnectDatabase();
                             }
                             else

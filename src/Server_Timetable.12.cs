@@ -34,9 +34,9 @@ namespace TimeTableLinking.Database
                             string strFInterval_End_HourId = GMETHOD.Entity2EntityID(strInterval_End_HourId, GMETHOD.EntityType.Hour);
 
                             string strsql = "select * from Time_ConstraintTeachersIntervalMaxDaysPerWeek where " +
-                                "(Interval_Start_HourID = N'" + EscapeSql(strFInterval_Start_HourId) + "' ) " +
-                                "AND (Interval_End_HourID = N'" + EscapeSql(strFInterval_End_HourId) + "') " +
-                                "AND(Max_Days_Per_Week = N'" + EscapeSql(cTeachersIntervalMaxDaysPerWeek.Max_Days_Per_Week) + "') " +
+                                "(Interval_Start_HourID = N'" + EscapeSqlText(strFInterval_Start_HourId) + "' ) " +
+                                "AND (Interval_End_HourID = N'" + EscapeSqlText(strFInterval_End_HourId) + "') " +
+                                "AND(Max_Days_Per_Week = N'" + EscapeSqlText(cTeachersIntervalMaxDaysPerWeek.Max_Days_Per_Week) + "') " +
                                 "AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
@@ -46,8 +46,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersIntervalMaxDaysPerWeek" +
-                               " values (N'" + EscapeSql(cTeachersIntervalMaxDaysPerWeek.Weight_Percentage) + "', " +
-                               "N'" + EscapeSql(strFInterval_Start_HourId) + "', N'" + EscapeSql(strFInterval_End_HourId) + "', N'" + EscapeSql(cTeachersIntervalMaxDaysPerWeek.Max_Days_Per_Week) + "', " +
+                               " values (N'" + EscapeSqlText(cTeachersIntervalMaxDaysPerWeek.Weight_Percentage) + "', " +
+                               "N'" + EscapeSqlText(strFInterval_Start_HourId) + "', N'" + EscapeSqlText(strFInterval_End_HourId) + "', N'" + EscapeSqlText(cTeachersIntervalMaxDaysPerWeek.Max_Days_Per_Week) + "', " +
                                "" + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -85,7 +85,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMaxDaysPerWeek where " +
-                                "( Max_Days_Per_Week = N'" + EscapeSql(cTeachersMaxDaysPerWeek.Max_Days_Per_Week) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                "( Max_Days_Per_Week = N'" + EscapeSqlText(cTeachersMaxDaysPerWeek.Max_Days_Per_Week) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -95,8 +95,8 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
 
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxDaysPerWeek" +
-                               " values (N'" + EscapeSql(cTeachersMaxDaysPerWeek.Weight_Percentage) + "'," +
-                               "N'" + EscapeSql(cTeachersMaxDaysPerWeek.Max_Days_Per_Week) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                               " values (N'" + EscapeSqlText(cTeachersMaxDaysPerWeek.Weight_Percentage) + "'," +
+                               "N'" + EscapeSqlText(cTeachersMaxDaysPerWeek.Max_Days_Per_Week) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -134,7 +134,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMaxGapsPerDay where " +
-                                "( Max_Gaps = N'" + EscapeSql(cTeachersMaxGapsPerDay.Max_Gaps) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                "( Max_Gaps = N'" + EscapeSqlText(cTeachersMaxGapsPerDay.Max_Gaps) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -143,8 +143,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxGapsPerDay" +
-                                " values (N'" + EscapeSql(cTeachersMaxGapsPerDay.Weight_Percentage) + "'," +
-                                "N'" + EscapeSql(cTeachersMaxGapsPerDay.Max_Gaps) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cTeachersMaxGapsPerDay.Weight_Percentage) + "'," +
+                                "N'" + EscapeSqlText(cTeachersMaxGapsPerDay.Max_Gaps) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -182,7 +182,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMaxGapsPerWeek where " +
-                                "( Max_Gaps = N'" + EscapeSql(cTeachersMaxGapsPerWeek.Max_Gaps) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                "( Max_Gaps = N'" + EscapeSqlText(cTeachersMaxGapsPerWeek.Max_Gaps) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -191,8 +191,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxGapsPerWeek" +
-                                " values (N'" + EscapeSql(cTeachersMaxGapsPerWeek.Weight_Percentage) + "'," +
-                                "N'" + EscapeSql(cTeachersMaxGapsPerWeek.Max_Gaps) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cTeachersMaxGapsPerWeek.Weight_Percentage) + "'," +
+                                "N'" + EscapeSqlText(cTeachersMaxGapsPerWeek.Max_Gaps) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -233,7 +233,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMaxHoursContinuously where" +
-                                " ( Maximum_Hours_Continuously = N'" + EscapeSql(cTeachersMaxHoursContinuously.Maximum_Hours_Continuously) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                " ( Maximum_Hours_Continuously = N'" + EscapeSqlText(cTeachersMaxHoursContinuously.Maximum_Hours_Continuously) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -242,8 +242,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxHoursContinuously" +
-                                " values (N'" + EscapeSql(cTeachersMaxHoursContinuously.Weight_Percentage) + "'," +
-                                "N'" + EscapeSql(cTeachersMaxHoursContinuously.Maximum_Hours_Continuously) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cTeachersMaxHoursContinuously.Weight_Percentage) + "'," +
+                                "N'" + EscapeSqlText(cTeachersMaxHoursContinuously.Maximum_Hours_Continuously) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -281,7 +281,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMaxHoursDaily where (Maximum_Hours_Daily = N'" +
-                                EscapeSql(cTeachersMaxHoursDaily.Maximum_Hours_Daily) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                EscapeSqlText(cTeachersMaxHoursDaily.Maximum_Hours_Daily) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -290,8 +290,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxHoursDaily" +
-                                " values (N'" + EscapeSql(cTeachersMaxHoursDaily.Weight_Percentage) + "', " +
-                                "N'" + EscapeSql(cTeachersMaxHoursDaily.Maximum_Hours_Daily) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cTeachersMaxHoursDaily.Weight_Percentage) + "', " +
+                                "N'" + EscapeSqlText(cTeachersMaxHoursDaily.Maximum_Hours_Daily) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -329,7 +329,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMinDaysPerWeek where" +
-                                " (Minimum_Days_Per_Week = N'" + EscapeSql(cTeachersMinDaysPerWeek.Minimum_Days_Per_Week) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                " (Minimum_Days_Per_Week = N'" + EscapeSqlText(cTeachersMinDaysPerWeek.Minimum_Days_Per_Week) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -338,8 +338,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMinDaysPerWeek" +
-                                " values (N'" + EscapeSql(cTeachersMinDaysPerWeek.Weight_Percentage) + "', " +
-                                "N'" + EscapeSql(cTeachersMinDaysPerWeek.Minimum_Days_Per_Week) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cTeachersMinDaysPerWeek.Weight_Percentage) + "', " +
+                                "N'" + EscapeSqlText(cTeachersMinDaysPerWeek.Minimum_Days_Per_Week) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -377,7 +377,7 @@ namespace TimeTableLinking.Database
                         if (ConnectDatabase())
                         {
                             string strsql = "select * from Time_ConstraintTeachersMinHoursDaily where" +
-                                " (Minimum_Hours_Daily = N'" + EscapeSql(cTeachersMinHoursDaily.Minimum_Hours_Daily) + "') AND(Allow_Empty_Days = N'" + EscapeSql(cTeachersMinHoursDaily.Allow_Empty_Days) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                                " (Minimum_Hours_Daily = N'" + EscapeSqlText(cTeachersMinHoursDaily.Minimum_Hours_Daily) + "') AND(Allow_Empty_Days = N'" + EscapeSqlText(cTeachersMinHoursDaily.Allow_Empty_Days) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -386,8 +386,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMinHoursDaily" +
-                                " values (N'" + EscapeSql(cTeachersMinHoursDaily.Weight_Percentage) + "', N'" +
-                                EscapeSql(cTeachersMinHoursDaily.Minimum_Hours_Daily) + "', N'" + EscapeSql(cTeachersMinHoursDaily.Allow_Empty_Days) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cTeachersMinHoursDaily.Weight_Percentage) + "', N'" +
+                                EscapeSqlText(cTeachersMinHoursDaily.Minimum_Hours_Daily) + "', N'" + EscapeSqlText(cTeachersMinHoursDaily.Allow_Empty_Days) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -424,8 +424,8 @@ namespace TimeTableLinking.Database
                         // Connect succesful ?
                         if (ConnectDatabase())
                         {
-                            string strsql = "select * from Time_ConstraintThreeActivitiesGrouped where (First_Activity_Id = N'" + EscapeSql(cThreeActivitiesGrouped.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
-                                EscapeSql(cThreeActivitiesGrouped.Second_Activity_Id) + "') AND(Third_Activity_Id = N'" + EscapeSql(cThreeActivitiesGrouped.Third_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                            string strsql = "select * from Time_ConstraintThreeActivitiesGrouped where (First_Activity_Id = N'" + EscapeSqlText(cThreeActivitiesGrouped.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
+                                EscapeSqlText(cThreeActivitiesGrouped.Second_Activity_Id) + "') AND(Third_Activity_Id = N'" + EscapeSqlText(cThreeActivitiesGrouped.Third_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -434,8 +434,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintThreeActivitiesGrouped" +
-                                " values (N'" + EscapeSql(cThreeActivitiesGrouped.Weight_Percentage) + "', " +
-                                "N'" + EscapeSql(cThreeActivitiesGrouped.First_Activity_Id) + "', N'" + EscapeSql(cThreeActivitiesGrouped.Second_Activity_Id) + "', N'" + EscapeSql(cThreeActivitiesGrouped.Third_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cThreeActivitiesGrouped.Weight_Percentage) + "', " +
+                                "N'" + EscapeSqlText(cThreeActivitiesGrouped.First_Activity_Id) + "', N'" + EscapeSqlText(cThreeActivitiesGrouped.Second_Activity_Id) + "', N'" + EscapeSqlText(cThreeActivitiesGrouped.Third_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -472,8 +472,8 @@ namespace TimeTableLinking.Database
                         // Connect succesful ?
                         if (ConnectDatabase())
                         {
-                            string strsql = "select * from Time_ConstraintTwoActivitiesConsecutive where (First_Activity_Id = N'" + EscapeSql(cConstraintTwoActivitiesConsecutive.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
-                                EscapeSql(cConstraintTwoActivitiesConsecutive.Second_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                            string strsql = "select * from Time_ConstraintTwoActivitiesConsecutive where (First_Activity_Id = N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
+                                EscapeSqlText(cConstraintTwoActivitiesConsecutive.Second_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -482,8 +482,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesConsecutive" +
-                                " values (N'" + EscapeSql(cConstraintTwoActivitiesConsecutive.Weight_Percentage) + "', " +
-                                "N'" + EscapeSql(cConstraintTwoActivitiesConsecutive.First_Activity_Id) + "', N'" + EscapeSql(cConstraintTwoActivitiesConsecutive.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.Weight_Percentage) + "', " +
+                                "N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.First_Activity_Id) + "', N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -520,8 +520,8 @@ namespace TimeTableLinking.Database
                         // Connect succesful ?
                         if (ConnectDatabase())
                         {
-                            string strsql = "select * from Time_ConstraintTwoActivitiesGrouped where (First_Activity_Id = N'" + EscapeSql(cConstraintTwoActivitiesGrouped.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
-                                EscapeSql(cConstraintTwoActivitiesGrouped.Second_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                            string strsql = "select * from Time_ConstraintTwoActivitiesGrouped where (First_Activity_Id = N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
+                                EscapeSqlText(cConstraintTwoActivitiesGrouped.Second_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -530,8 +530,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesGrouped" +
-                                " values (N'" + EscapeSql(cConstraintTwoActivitiesGrouped.Weight_Percentage) + "', " +
-                                "N'" + EscapeSql(cConstraintTwoActivitiesGrouped.First_Activity_Id) + "', N'" + EscapeSql(cConstraintTwoActivitiesGrouped.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.Weight_Percentage) + "', " +
+                                "N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.First_Activity_Id) + "', N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -568,8 +568,8 @@ namespace TimeTableLinking.Database
                         // Connect succesful ?
                         if (ConnectDatabase())
                         {
-                            string strsql = "select * from Time_ConstraintTwoActivitiesOrdered where (First_Activity_Id = N'" + EscapeSql(cConstraintTwoActivitiesOrdered.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
-                                EscapeSql(cConstraintTwoActivitiesOrdered.Second_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
+                            string strsql = "select * from Time_ConstraintTwoActivitiesOrdered where (First_Activity_Id = N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.First_Activity_Id) + "') AND (Second_Activity_Id = N'" +
+                                EscapeSqlText(cConstraintTwoActivitiesOrdered.Second_Activity_Id) + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")";
 
                             SqlDataReader SDR;
                             SDR = DataReaderSolution(strsql);
@@ -578,8 +578,8 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 int m = ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesOrdered" +
-                                " values (N'" + EscapeSql(cConstraintTwoActivitiesOrdered.Weight_Percentage) + "', " +
-                                "N'" + EscapeSql(cConstraintTwoActivitiesOrdered.First_Activity_Id) + "', N'" + EscapeSql(cConstraintTwoActivitiesOrdered.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
+                                " values (N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.Weight_Percentage) + "', " +
+                                "N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.First_Activity_Id) + "', N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -603,11 +603,6 @@ namespace TimeTableLinking.Database
         }
 
         #endregion Time constraints
-
-        static string EscapeSql(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
 
     }
 }

@@ -17,7 +17,7 @@ namespace TimeTableLinking.Database
         /// Doubles single quotes so a value can sit inside an N'...' literal in the built SQL; null
         /// becomes an empty literal. Example: O'Neil becomes O''Neil.
         /// </summary>
-        private static string EscapeSqlLiteral(object value)
+        private static string EscapeSqlText(object value)
         {
             return value == null ? string.Empty : value.ToString().Replace("'", "''");
         }
@@ -185,8 +185,8 @@ namespace TimeTableLinking.Database
                         // identical rooms in one list insert once only because the first insert is
                         // committed before the second select.
                         SqlDataReader reader = DataReaderSolution(
-                                "select * from Object_Room where (Room_Name = N'" + EscapeSqlLiteral(aRoom.Name)
-                                    + "') AND (Building_Name = N'" + EscapeSqlLiteral(aRoom.Building.Name)
+                                "select * from Object_Room where (Room_Name = N'" + EscapeSqlText(aRoom.Name)
+                                    + "') AND (Building_Name = N'" + EscapeSqlText(aRoom.Building.Name)
                                     + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                             );
 
@@ -202,8 +202,8 @@ namespace TimeTableLinking.Database
                             // not checked.
                             int result = ExecuteNonQuerySolution(
                                     "insert into Object_Room values (" +
-                                    "N'" + EscapeSqlLiteral(aRoom.Name) + "', " +
-                                    "N'" + EscapeSqlLiteral(aRoom.Building.Name) + "', " +
+                                    "N'" + EscapeSqlText(aRoom.Name) + "', " +
+                                    "N'" + EscapeSqlText(aRoom.Building.Name) + "', " +
                                     aRoom.Capacity + ", " +
                                     GMETHOD.g_nTimetableID + ")"
                             );
@@ -243,7 +243,7 @@ namespace TimeTableLinking.Database
                     if (ConnectDatabase())
                     {
                         SqlDataReader reader = DataReaderSolution(
-                                "select * from Object_Building where (Building_Name = N'" + EscapeSqlLiteral(aBuilding.Name)
+                                "select * from Object_Building where (Building_Name = N'" + EscapeSqlText(aBuilding.Name)
                                     + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                             );
 
@@ -255,7 +255,7 @@ namespace TimeTableLinking.Database
                             // Positional insert: building name, then timetable id.
                             int result = ExecuteNonQuerySolution(
                                     "insert into Object_Building values (" +
-                                    "N'" + EscapeSqlLiteral(aBuilding.Name) + "', " +
+                                    "N'" + EscapeSqlText(aBuilding.Name) + "', " +
                                     GMETHOD.g_nTimetableID + ")"
                             );
 
@@ -310,7 +310,7 @@ namespace TimeTableLinking.Database
                                 // within this timetable, so one activity can hold several rows,
                                 // one per teacher.
                                 SqlDataReader reader = DataReaderSolution(
-                                        "select * from Object_Activity where (Teacher = N'" + EscapeSqlLiteral(aTeacher.Name)
+                                        "select * from Object_Activity where (Teacher = N'" + EscapeSqlText(aTeacher.Name)
                                             + "') AND (Id = " + anAct.Id
                                             + ") AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                                     );
@@ -325,15 +325,15 @@ namespace TimeTableLinking.Database
                                     // timetable id. Active is written as text through ToString.
                                     int result = ExecuteNonQuerySolution(
                                             "insert into Object_Activity values (" +
-                                            "N'" + EscapeSqlLiteral(strStudentsID) + "', " +
-                                            "N'" + EscapeSqlLiteral(aTeacher.Name) + "', " +
-                                            "N'" + EscapeSqlLiteral(strSubject) + "', " +
-                                            "N'" + EscapeSqlLiteral(anAct.Activity_Tag.Name) + "', " +
+                                            "N'" + EscapeSqlText(strStudentsID) + "', " +
+                                            "N'" + EscapeSqlText(aTeacher.Name) + "', " +
+                                            "N'" + EscapeSqlText(strSubject) + "', " +
+                                            "N'" + EscapeSqlText(anAct.Activity_Tag.Name) + "', " +
                                             (anAct.Duration) + ", " +
                                             (anAct.Total_Duration) + ", " +
                                             (anAct.Id) + ", " +
                                             (anAct.Activity_Group_Id) + ", " +
-                                            "N'" + EscapeSqlLiteral(anAct.Active) + "', " +
+                                            "N'" + EscapeSqlText(anAct.Active) + "', " +
                                             (GMETHOD.g_nTimetableID) + ")"
                                         );
 
@@ -369,15 +369,15 @@ namespace TimeTableLinking.Database
 
                                 int result = ExecuteNonQuerySolution(
                                         "insert into Object_Activity values (" +
-                                        "N'" + EscapeSqlLiteral(strStudentsID) + "', " +
+                                        "N'" + EscapeSqlText(strStudentsID) + "', " +
                                         "N'', " +
-                                        "N'" + EscapeSqlLiteral(strSubject) + "', " +
-                                        "N'" + EscapeSqlLiteral(anAct.Activity_Tag.Name) + "', " +
+                                        "N'" + EscapeSqlText(strSubject) + "', " +
+                                        "N'" + EscapeSqlText(anAct.Activity_Tag.Name) + "', " +
                                         (anAct.Duration) + ", " +
                                         (anAct.Total_Duration) + ", " +
                                         (anAct.Id) + ", " +
                                         (anAct.Activity_Group_Id) + ", " +
-                                        "N'" + EscapeSqlLiteral(anAct.Active) + "', " +
+                                        "N'" + EscapeSqlText(anAct.Active) + "', " +
                                         (GMETHOD.g_nTimetableID) + ")"
                                     );
 
@@ -412,7 +412,7 @@ namespace TimeTableLinking.Database
                     if (ConnectDatabase())
                     {
                         SqlDataReader reader = DataReaderSolution(
-                                "select * from Object_Activity_Tag where (Activity_Tag_Name = N'" + EscapeSqlLiteral(aTag.Name)
+                                "select * from Object_Activity_Tag where (Activity_Tag_Name = N'" + EscapeSqlText(aTag.Name)
                                     + "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                             );
 
@@ -423,7 +423,7 @@ namespace TimeTableLinking.Database
 
                             int result = ExecuteNonQuerySolution(
                                     "insert into Object_Activity_Tag values (" +
-                                    "N'" + EscapeSqlLiteral(aTag.Name) + "', " +
+                                    "N'" + EscapeSqlText(aTag.Name) + "', " +
                                     GMETHOD.g_nTimetableID + ")"
                             );
 
@@ -596,10 +596,10 @@ namespace TimeTableLinking.Database
 
                             SqlDataReader reader = DataReaderSolution(
                                     "select * from Time_ConstraintActivitiesEndStudentsDay" +
-                                    " where ( Teacher = N'" + EscapeSqlLiteral(currConstraint.Teacher) + "')" +
-                                    " AND (Students = N'" + EscapeSqlLiteral(strStudentsID) + "')" +
-                                    "AND(Subject = N'" + EscapeSqlLiteral(strSubject) + "')" +
-                                    " AND(Activity_Tag = N'" + EscapeSqlLiteral(currConstraint.Activity_Tag) + "')" +
+                                    " where ( Teacher = N'" + EscapeSqlText(currConstraint.Teacher) + "')" +
+                                    " AND (Students = N'" + EscapeSqlText(strStudentsID) + "')" +
+                                    "AND(Subject = N'" + EscapeSqlText(strSubject) + "')" +
+                                    " AND(Activity_Tag = N'" + EscapeSqlText(currConstraint.Activity_Tag) + "')" +
                                     "AND(FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                                 );
 
@@ -613,10 +613,10 @@ namespace TimeTableLinking.Database
                                 int result = ExecuteNonQuerySolution(
                                         "insert into Time_ConstraintActivitiesEndStudentsDay values (" +
                                         (currConstraint.Weight_Percentage) + ", " +
-                                        "N'" + EscapeSqlLiteral(currConstraint.Teacher) + "', " +
-                                        "N'" + EscapeSqlLiteral(strStudentsID) + "', " +
-                                        "N'" + EscapeSqlLiteral(strSubject) + "', " +
-                                        "N'" + EscapeSqlLiteral(currConstraint.Activity_Tag) + "', " +
+                                        "N'" + EscapeSqlText(currConstraint.Teacher) + "', " +
+                                        "N'" + EscapeSqlText(strStudentsID) + "', " +
+                                        "N'" + EscapeSqlText(strSubject) + "', " +
+                                        "N'" + EscapeSqlText(currConstraint.Activity_Tag) + "', " +
                                         (GMETHOD.g_nTimetableID) + ")"
                                     );
 
@@ -664,7 +664,7 @@ namespace TimeTableLinking.Database
                             // and so a new row.
                             SqlDataReader reader = DataReaderSolution(
                                     "select * from Time_ConstraintActivitiesNotOverlapping" +
-                                    " where ( Activity_Id_List = N'" + EscapeSqlLiteral(currConstraint.Activity_Id_List) + "')" +
+                                    " where ( Activity_Id_List = N'" + EscapeSqlText(currConstraint.Activity_Id_List) + "')" +
                                     " AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                                 );
 
@@ -677,7 +677,7 @@ namespace TimeTableLinking.Database
                                         "insert into Time_ConstraintActivitiesNotOverlapping values (" +
                                         (currConstraint.Weight_Percentage) + ", " +
                                         (currConstraint.Number_of_Activities) + ", " +
-                                        "N'" + EscapeSqlLiteral(currConstraint.Activity_Id_List) + "', " +
+                                        "N'" + EscapeSqlText(currConstraint.Activity_Id_List) + "', " +
                                         (GMETHOD.g_nTimetableID) + ")"
                                     );
 
@@ -730,10 +730,10 @@ namespace TimeTableLinking.Database
                             // constraints differing only in tag keep just the first.
                             SqlDataReader reader = DataReaderSolution(
                                     "select * from Time_ConstraintActivitiesPreferredStartingTimes" +
-                                    " where (Teacher = N'" + EscapeSqlLiteral(currConstraint.Teacher) + "')" +
-                                    " AND (Students = N'" + EscapeSqlLiteral(strStudentsID) + "')" +
-                                    " AND (Subject = N'" + EscapeSqlLiteral(strSubject) + "')" +
-                                    " AND (Preferred_Starting_Time_List = N'" + EscapeSqlLiteral(strPreferredStartingTimeList) + "')" +
+                                    " where (Teacher = N'" + EscapeSqlText(currConstraint.Teacher) + "')" +
+                                    " AND (Students = N'" + EscapeSqlText(strStudentsID) + "')" +
+                                    " AND (Subject = N'" + EscapeSqlText(strSubject) + "')" +
+                                    " AND (Preferred_Starting_Time_List = N'" + EscapeSqlText(strPreferredStartingTimeList) + "')" +
                                     " AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")"
                                 );
 
@@ -745,12 +745,12 @@ namespace TimeTableLinking.Database
                                 int result = ExecuteNonQuerySolution(
                                         "insert into Time_ConstraintActivitiesPreferredStartingTimes values (" +
                                         (currConstraint.Weight_Percentage) + ", " +
-                                        "N'" + EscapeSqlLiteral(currConstraint.Teacher) + "', " +
-                                        "N'" + EscapeSqlLiteral(strStudentsID) + "', " +
-                                        "N'" + EscapeSqlLiteral(strSubject) + "', " +
-                                        "N'" + EscapeSqlLiteral(currConstraint.Activity_Tag) + "', " +
+                                        "N'" + EscapeSqlText(currConstraint.Teacher) + "', " +
+                                        "N'" + EscapeSqlText(strStudentsID) + "', " +
+                                        "N'" + EscapeSqlText(strSubject) + "', " +
+                                        "N'" + EscapeSqlText(currConstraint.Activity_Tag) + "', " +
                                         (currConstraint.Number_of_Preferred_Starting_Times) + ", " +
-                                        "N'" + EscapeSqlLiteral(strPreferredStartingTimeList) + "'," +
+                                        "N'" + EscapeSqlText(strPreferredStartingTimeList) + "'," +
                                         (GMETHOD.g_nTimetableID) + ")"
                                     );
 

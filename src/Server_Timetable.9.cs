@@ -11,11 +11,6 @@ namespace TimeTableLinking.Database
 {
     partial class Server_Timetable:Server 
     {
-        private static string EscapeSqlText(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         private bool Set_Time_ConstraintActivitiesPreferredTimeSlots(List<Time_Constraint> lsConstraints)
         {
             try
