@@ -65,7 +65,7 @@ namespace TimeTableLinking.Database
                                 // The insert names no columns, so the values must follow the
                                 // table's column order exactly: weight, maximum, students,
                                 // timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetEarlyMaxBeginningsAtSecondHour values (" +
                                 constraint.Weight_Percentage + ", " + constraint.Max_Beginnings_At_Second_Hour + ", N'" + Students +
                                 "', " + GMETHOD.g_nTimetableID + ")");
@@ -132,7 +132,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order for this table: weight, students, interval start,
                                 // interval end, maximum days, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetIntervalMaxDaysPerWeek values (" +
                                 constraint.Weight_Percentage + ", N'" + Students + "', N'" + Interval_Start_HourID + "', N'" + Interval_End_HourID +
                                 "', " + constraint.Max_Days_Per_Week + ", " + GMETHOD.g_nTimetableID + ")");
@@ -192,7 +192,7 @@ namespace TimeTableLinking.Database
                                 // Column order: weight, students, maximum gaps, timetable. Here
                                 // the students column comes before the gap value, unlike the
                                 // per-week table.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetMaxGapsPerDay values (" +
                                 constraint.Weight_Percentage + ", N'" + Students + "', " + constraint.Max_Gaps +
                                 ", " + GMETHOD.g_nTimetableID + ")");
@@ -250,7 +250,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order for this table puts the gap value before students:
                                 // weight, maximum gaps, students, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetMaxGapsPerWeek values (" +
                                 constraint.Weight_Percentage + "," + constraint.Max_Gaps + ", N'" + Students + "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
@@ -307,7 +307,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order: weight, students, maximum continuous hours,
                                 // timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetMaxHoursContinuously values (" +
                                 constraint.Weight_Percentage + ", N'" + Students + "', " + constraint.Maximum_Hours_Continuously +
                                 ", " + GMETHOD.g_nTimetableID + ")");
@@ -364,7 +364,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
                                 // Column order: weight, students, maximum daily hours, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetMaxHoursDaily values (" +
                                 constraint.Weight_Percentage + ", N'" + Students + "', " + constraint.Maximum_Hours_Daily +
                                 ", " + GMETHOD.g_nTimetableID + ")");
@@ -424,7 +424,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order: weight, minimum hours, students, allow-empty-days
                                 // text, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetMinHoursDaily values (" +
                                 constraint.Weight_Percentage + ", " + constraint.Minimum_Hours_Daily + ", N'" + Students + "', N'" + EscapeSqlText(constraint.Allow_Empty_Days) +
                                 "', " + GMETHOD.g_nTimetableID + ")");
@@ -486,7 +486,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order: weight, students, number of times, list text,
                                 // timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintStudentsSetNotAvailableTimes values (" +
                                 constraint.Weight_Percentage + ", N'" + Students + "', " + constraint.Number_of_Not_Available_Times + ", N'" + Not_Available_Time_List +
                                 "', " + GMETHOD.g_nTimetableID + ")");
@@ -550,7 +550,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order: weight, component number, teacher, students,
                                 // subject, activity tag, number of times, list text, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintSubactivitiesPreferredStartingTimes values (" +
                                 constraint.Weight_Percentage + ", " + constraint.Component_Number + ", N'" + EscapeSqlText(constraint.Teacher) + "', N'" + Students +
                                 "', N'" + Subject + "', N'" + EscapeSqlText(constraint.Activity_Tag) +
@@ -614,7 +614,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order: weight, component number, teacher, students,
                                 // subject, activity tag, number of slots, list text, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintSubactivitiesPreferredTimeSlots values (" +
                                 constraint.Weight_Percentage + ", " + constraint.Component_Number + ", N'" + EscapeSqlText(constraint.Teacher) + "', N'" + Students +
                                 "', N'" + Subject + "', N'" + EscapeSqlText(constraint.Activity_Tag) +
@@ -681,7 +681,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // Column order: weight, teacher, activity tag, maximum continuous
                                 // hours, timetable.
-                                int rNumber = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                 "insert into Time_ConstraintTeacherActivityTagMaxHoursContinuously values (" +
                                 constraint.Weight_Percentage + ", N'" + EscapeSqlText(constraint.Teacher) + "', N'" + EscapeSqlText(constraint.Activity_Tag) +
                                 "', " + constraint.Maximum_Hours_Continuously + ", " + GMETHOD.g_nTimetableID + ")");

@@ -45,7 +45,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersIntervalMaxDaysPerWeek" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersIntervalMaxDaysPerWeek" +
                                " values (N'" + EscapeSqlText(cTeachersIntervalMaxDaysPerWeek.Weight_Percentage) + "', " +
                                "N'" + EscapeSqlText(strFInterval_Start_HourId) + "', N'" + EscapeSqlText(strFInterval_End_HourId) + "', N'" + EscapeSqlText(cTeachersIntervalMaxDaysPerWeek.Max_Days_Per_Week) + "', " +
                                "" + GMETHOD.g_nTimetableID + ")");
@@ -94,7 +94,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxDaysPerWeek" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxDaysPerWeek" +
                                " values (N'" + EscapeSqlText(cTeachersMaxDaysPerWeek.Weight_Percentage) + "'," +
                                "N'" + EscapeSqlText(cTeachersMaxDaysPerWeek.Max_Days_Per_Week) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -142,7 +142,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxGapsPerDay" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxGapsPerDay" +
                                 " values (N'" + EscapeSqlText(cTeachersMaxGapsPerDay.Weight_Percentage) + "'," +
                                 "N'" + EscapeSqlText(cTeachersMaxGapsPerDay.Max_Gaps) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -190,7 +190,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxGapsPerWeek" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxGapsPerWeek" +
                                 " values (N'" + EscapeSqlText(cTeachersMaxGapsPerWeek.Weight_Percentage) + "'," +
                                 "N'" + EscapeSqlText(cTeachersMaxGapsPerWeek.Max_Gaps) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -241,7 +241,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxHoursContinuously" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxHoursContinuously" +
                                 " values (N'" + EscapeSqlText(cTeachersMaxHoursContinuously.Weight_Percentage) + "'," +
                                 "N'" + EscapeSqlText(cTeachersMaxHoursContinuously.Maximum_Hours_Continuously) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -289,7 +289,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxHoursDaily" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMaxHoursDaily" +
                                 " values (N'" + EscapeSqlText(cTeachersMaxHoursDaily.Weight_Percentage) + "', " +
                                 "N'" + EscapeSqlText(cTeachersMaxHoursDaily.Maximum_Hours_Daily) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -337,7 +337,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMinDaysPerWeek" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMinDaysPerWeek" +
                                 " values (N'" + EscapeSqlText(cTeachersMinDaysPerWeek.Weight_Percentage) + "', " +
                                 "N'" + EscapeSqlText(cTeachersMinDaysPerWeek.Minimum_Days_Per_Week) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -385,7 +385,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMinHoursDaily" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTeachersMinHoursDaily" +
                                 " values (N'" + EscapeSqlText(cTeachersMinHoursDaily.Weight_Percentage) + "', N'" +
                                 EscapeSqlText(cTeachersMinHoursDaily.Minimum_Hours_Daily) + "', N'" + EscapeSqlText(cTeachersMinHoursDaily.Allow_Empty_Days) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -433,7 +433,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintThreeActivitiesGrouped" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintThreeActivitiesGrouped" +
                                 " values (N'" + EscapeSqlText(cThreeActivitiesGrouped.Weight_Percentage) + "', " +
                                 "N'" + EscapeSqlText(cThreeActivitiesGrouped.First_Activity_Id) + "', N'" + EscapeSqlText(cThreeActivitiesGrouped.Second_Activity_Id) + "', N'" + EscapeSqlText(cThreeActivitiesGrouped.Third_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -481,7 +481,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesConsecutive" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesConsecutive" +
                                 " values (N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.Weight_Percentage) + "', " +
                                 "N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.First_Activity_Id) + "', N'" + EscapeSqlText(cConstraintTwoActivitiesConsecutive.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -529,7 +529,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesGrouped" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesGrouped" +
                                 " values (N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.Weight_Percentage) + "', " +
                                 "N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.First_Activity_Id) + "', N'" + EscapeSqlText(cConstraintTwoActivitiesGrouped.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 
@@ -577,7 +577,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int m = ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesOrdered" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintTwoActivitiesOrdered" +
                                 " values (N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.Weight_Percentage) + "', " +
                                 "N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.First_Activity_Id) + "', N'" + EscapeSqlText(cConstraintTwoActivitiesOrdered.Second_Activity_Id) + "', " + "" + GMETHOD.g_nTimetableID + ")");
 

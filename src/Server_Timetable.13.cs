@@ -68,7 +68,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintActivityPreferredRoom values (" + oConstraintActivityPreferredRoom.Weight_Percentage + ", " + oConstraintActivityPreferredRoom.Activity_Id + ", N'" + EscapeSqlText(oConstraintActivityPreferredRoom.Room) + "', N'" + EscapeSqlText(oConstraintActivityPreferredRoom.Permanently_Locked) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
+                                ExecuteNonQuerySolution("insert into Space_ConstraintActivityPreferredRoom values (" + oConstraintActivityPreferredRoom.Weight_Percentage + ", " + oConstraintActivityPreferredRoom.Activity_Id + ", N'" + EscapeSqlText(oConstraintActivityPreferredRoom.Room) + "', N'" + EscapeSqlText(oConstraintActivityPreferredRoom.Permanently_Locked) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -116,7 +116,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintActivityPreferredRooms values (" + oConstraintActivityPreferredRooms.Weight_Percentage + ", " + oConstraintActivityPreferredRooms.Activity_Id + ", " + oConstraintActivityPreferredRooms.Number_of_Preferred_Rooms + ", N'" + EscapeSqlText(oConstraintActivityPreferredRooms.Preferred_Room_List) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
+                                ExecuteNonQuerySolution("insert into Space_ConstraintActivityPreferredRooms values (" + oConstraintActivityPreferredRooms.Weight_Percentage + ", " + oConstraintActivityPreferredRooms.Activity_Id + ", " + oConstraintActivityPreferredRooms.Number_of_Preferred_Rooms + ", N'" + EscapeSqlText(oConstraintActivityPreferredRooms.Preferred_Room_List) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -163,7 +163,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintActivityTagPreferredRoom values (" + oConstraintActivityTagPreferredRoom.Weight_Percentage + ", N'" + EscapeSqlText(oConstraintActivityTagPreferredRoom.Activity_Tag) + "', N'" + EscapeSqlText(oConstraintActivityTagPreferredRoom.Room) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
+                                ExecuteNonQuerySolution("insert into Space_ConstraintActivityTagPreferredRoom values (" + oConstraintActivityTagPreferredRoom.Weight_Percentage + ", N'" + EscapeSqlText(oConstraintActivityTagPreferredRoom.Activity_Tag) + "', N'" + EscapeSqlText(oConstraintActivityTagPreferredRoom.Room) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -210,7 +210,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintActivityTagPreferredRooms values (" + oConstraintActivityTagPreferredRooms.Weight_Percentage + ", N'" + EscapeSqlText(oConstraintActivityTagPreferredRooms.Activity_Tag) + "', " + oConstraintActivityTagPreferredRooms.Number_of_Preferred_Rooms + ", N'" + EscapeSqlText(oConstraintActivityTagPreferredRooms.Preferred_Room_List) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
+                                ExecuteNonQuerySolution("insert into Space_ConstraintActivityTagPreferredRooms values (" + oConstraintActivityTagPreferredRooms.Weight_Percentage + ", N'" + EscapeSqlText(oConstraintActivityTagPreferredRooms.Activity_Tag) + "', " + oConstraintActivityTagPreferredRooms.Number_of_Preferred_Rooms + ", N'" + EscapeSqlText(oConstraintActivityTagPreferredRooms.Preferred_Room_List) + "', " + Globals.GMETHOD.g_nTimetableID + ")");
 
                                 DisconnectDatabase();
                             }
@@ -257,7 +257,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintBasicCompulsorySpace values ("
+                                ExecuteNonQuerySolution("insert into Space_ConstraintBasicCompulsorySpace values ("
                                                                         + oConstraintBasicCompulsorySpace.Weight_Percentage + ", "
                                                                         + Globals.GMETHOD.g_nTimetableID +
                                                                      ")");
@@ -309,7 +309,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintRoomNotAvailableTimes values ("   + oConstraintRoomNotAvailableTimes.Weight_Percentage + ", N'" 
+                                ExecuteNonQuerySolution("insert into Space_ConstraintRoomNotAvailableTimes values ("   + oConstraintRoomNotAvailableTimes.Weight_Percentage + ", N'" 
                                                                                                                                 + EscapeSqlText(oConstraintRoomNotAvailableTimes.Room) + "', " 
                                                                                                                                 + oConstraintRoomNotAvailableTimes.Number_of_Not_Available_Times + ", N'" 
                                                                                                                                 + EscapeSqlText(timeids) + "', "
@@ -362,7 +362,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintStudentsMaxBuildingChangesPerDay values (" 
+                                ExecuteNonQuerySolution("insert into Space_ConstraintStudentsMaxBuildingChangesPerDay values (" 
                                                                                                                                           + oConstraintStudentsMaxBuildingChangesPerDay.Weight_Percentage + ", " 
                                                                                                                                           + oConstraintStudentsMaxBuildingChangesPerDay.Max_Building_Changes_Per_Day + ", " 
                                                                                                                                           + Globals.GMETHOD.g_nTimetableID +
@@ -413,7 +413,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintStudentsMaxBuildingChangesPerWeek values ("
+                                ExecuteNonQuerySolution("insert into Space_ConstraintStudentsMaxBuildingChangesPerWeek values ("
                                                                                                                                           + oConstraintStudentsMaxBuildingChangesPerWeek.Weight_Percentage + ", " 
                                                                                                                                           + oConstraintStudentsMaxBuildingChangesPerWeek.Max_Building_Changes_Per_Week + ", " 
                                                                                                                                           + Globals.GMETHOD.g_nTimetableID +
@@ -464,7 +464,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintStudentsMinGapsBetweenBuildingChanges values (" 
+                                ExecuteNonQuerySolution("insert into Space_ConstraintStudentsMinGapsBetweenBuildingChanges values (" 
                                                                                                                                               + oConstraintStudentsMinGapsBetweenBuildingChanges.Weight_Percentage + ", " 
                                                                                                                                               + oConstraintStudentsMinGapsBetweenBuildingChanges.Min_Gaps_Between_Building_Changes + ", " 
                                                                                                                                               + Globals.GMETHOD.g_nTimetableID +
@@ -517,7 +517,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintStudentsSetHomeRoom values ("   + oConstraintStudentsSetHomeRoom.Weight_Percentage + ", N'" 
+                                ExecuteNonQuerySolution("insert into Space_ConstraintStudentsSetHomeRoom values ("   + oConstraintStudentsSetHomeRoom.Weight_Percentage + ", N'" 
                                                                                                                                     + EscapeSqlText(studentids) + "', N'" 
                                                                                                                                     + EscapeSqlText(oConstraintStudentsSetHomeRoom.Room) + "', "
                                                                                                                                     + Globals.GMETHOD.g_nTimetableID +
@@ -570,7 +570,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int Result = ExecuteNonQuerySolution("insert into Space_ConstraintStudentsSetHomeRooms values ("  + oConstraintStudentsSetHomeRooms.Weight_Percentage + ", N'" 
+                                ExecuteNonQuerySolution("insert into Space_ConstraintStudentsSetHomeRooms values ("  + oConstraintStudentsSetHomeRooms.Weight_Percentage + ", N'" 
                                                                                                                                    + EscapeSqlText(studids) + "', " 
                                                                                                                                    + oConstraintStudentsSetHomeRooms.Number_of_Preferred_Rooms + ", N'" 
                                                                                                                                    + EscapeSqlText(oConstraintStudentsSetHomeRooms.Preferred_Room_List) + "', "

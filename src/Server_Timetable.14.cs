@@ -69,7 +69,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // This insert has no column list. It relies on the table columns
                                 // being in the order weight, maximum, timetable ID.
-                                int f = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                     "insert into Space_ConstraintTeachersMaxBuildingChangesPerDay values ("
                                     + c.Weight_Percentage + ", " +
                                     c.Max_Building_Changes_Per_Day + ", "+GMETHOD.g_nTimetableID+")");
@@ -136,7 +136,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // The value order must match the table's column order: weight,
                                 // weekly maximum, timetable ID.
-                                int f = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                     "insert into Space_ConstraintTeachersMaxBuildingChangesPerWeek values ("
                                     + c.Weight_Percentage + ", " +
                                     c.Max_Building_Changes_Per_Week + ", " + GMETHOD.g_nTimetableID + ")");
@@ -203,7 +203,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 // The value order must match the table's column order: weight,
                                 // minimum gap, timetable ID.
-                                int f = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                     "insert into Space_ConstraintTeachersMinGapsBetweenBuildingChanges values ("
                                     + c.Weight_Percentage + ", " +
                                     c.Min_Gaps_Between_Building_Changes + ", " + GMETHOD.g_nTimetableID + ")");

@@ -200,7 +200,7 @@ namespace TimeTableLinking.Database
                             // Values are positional, so the column order of Object_Room must be
                             // name, building, capacity, timetable id. The affected-row count is
                             // not checked.
-                            int result = ExecuteNonQuerySolution(
+                            ExecuteNonQuerySolution(
                                     "insert into Object_Room values (" +
                                     "N'" + EscapeSqlText(aRoom.Name) + "', " +
                                     "N'" + EscapeSqlText(aRoom.Building.Name) + "', " +
@@ -253,7 +253,7 @@ namespace TimeTableLinking.Database
                             ConnectDatabase();
 
                             // Positional insert: building name, then timetable id.
-                            int result = ExecuteNonQuerySolution(
+                            ExecuteNonQuerySolution(
                                     "insert into Object_Building values (" +
                                     "N'" + EscapeSqlText(aBuilding.Name) + "', " +
                                     GMETHOD.g_nTimetableID + ")"
@@ -323,7 +323,7 @@ namespace TimeTableLinking.Database
                                     // Positional insert: students, teacher, subject, tag,
                                     // duration, total duration, id, group id, active flag,
                                     // timetable id. Active is written as text through ToString.
-                                    int result = ExecuteNonQuerySolution(
+                                    ExecuteNonQuerySolution(
                                             "insert into Object_Activity values (" +
                                             "N'" + EscapeSqlText(strStudentsID) + "', " +
                                             "N'" + EscapeSqlText(aTeacher.Name) + "', " +
@@ -367,7 +367,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int result = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                         "insert into Object_Activity values (" +
                                         "N'" + EscapeSqlText(strStudentsID) + "', " +
                                         "N'', " +
@@ -421,7 +421,7 @@ namespace TimeTableLinking.Database
                             DisconnectDatabase();
                             ConnectDatabase();
 
-                            int result = ExecuteNonQuerySolution(
+                            ExecuteNonQuerySolution(
                                     "insert into Object_Activity_Tag values (" +
                                     "N'" + EscapeSqlText(aTag.Name) + "', " +
                                     GMETHOD.g_nTimetableID + ")"
@@ -610,7 +610,7 @@ namespace TimeTableLinking.Database
 
                                 // Weight is written first, then teacher, students id, subject id,
                                 // tag and timetable id, matching the table's column order.
-                                int result = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                         "insert into Time_ConstraintActivitiesEndStudentsDay values (" +
                                         (currConstraint.Weight_Percentage) + ", " +
                                         "N'" + EscapeSqlText(currConstraint.Teacher) + "', " +
@@ -673,7 +673,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int result = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                         "insert into Time_ConstraintActivitiesNotOverlapping values (" +
                                         (currConstraint.Weight_Percentage) + ", " +
                                         (currConstraint.Number_of_Activities) + ", " +
@@ -742,7 +742,7 @@ namespace TimeTableLinking.Database
                                 DisconnectDatabase();
                                 ConnectDatabase();
 
-                                int result = ExecuteNonQuerySolution(
+                                ExecuteNonQuerySolution(
                                         "insert into Time_ConstraintActivitiesPreferredStartingTimes values (" +
                                         (currConstraint.Weight_Percentage) + ", " +
                                         "N'" + EscapeSqlText(currConstraint.Teacher) + "', " +

@@ -35,7 +35,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesPreferredTimeSlots values (" +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesPreferredTimeSlots values (" +
                                     x.Weight_Percentage + ", N'" + EscapeSqlText(x.Teacher) + "', N'" + EscapeSqlText(sStudents) + "', N'" + EscapeSqlText(sSubject) + "', N'" +
                                     EscapeSqlText(x.Activity_Tag) + "', " + x.Number_of_Preferred_Time_Slots + ", N'" + EscapeSqlText(sPreferrredTimeSlots) +
                                     "'," + GMETHOD.g_nTimetableID + ")");
@@ -81,7 +81,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesSameStartingDay values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesSameStartingDay values (" + x.Weight_Percentage +
                                     ", " + x.Number_of_Activities + ", N'" + EscapeSqlText(x.Activity_Id_List) + "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -125,7 +125,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesSameStartingHour values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesSameStartingHour values (" + x.Weight_Percentage +
                                     ", " + x.Number_of_Activities + ", N'" + EscapeSqlText(x.Activity_Id_List) + "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -169,7 +169,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesSameStartingTime values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesSameStartingTime values (" + x.Weight_Percentage +
                                     ", " + x.Number_of_Activities + ", N'" + EscapeSqlText(x.Activity_Id_List) + "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -213,7 +213,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivityEndsStudentsDay values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivityEndsStudentsDay values (" + x.Weight_Percentage +
                                     ", " + x.Activity_Id + ", " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -260,7 +260,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivityPreferredStartingTime values (" + x.Weight_Percentage + 
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivityPreferredStartingTime values (" + x.Weight_Percentage + 
                                     ", " + x.Activity_Id + ", N'" + EscapeSqlText(sFK_Preferred_DayID) + "', N'" + EscapeSqlText(sFK_Preferred_HourID) + "', N'" + EscapeSqlText(x.Permanently_Locked) +
                                     "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
@@ -306,7 +306,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivityPreferredStartingTimes values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivityPreferredStartingTimes values (" + x.Weight_Percentage +
                                     ", " + x.Activity_Id + ", " + x.Number_of_Preferred_Starting_Times +
                                     ", N'" + EscapeSqlText(sPreferredStartingTimeList) + "'," + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
@@ -353,7 +353,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintActivityPreferredTimeSlots values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintActivityPreferredTimeSlots values (" + x.Weight_Percentage +
                                     ", " + x.Activity_Id + ", " + x.Number_of_Preferred_Time_Slots +
                                     ", N'" + EscapeSqlText(sPreferredTimeSlotList) + "'," + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
@@ -398,7 +398,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintBasicCompulsoryTime values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintBasicCompulsoryTime values (" + x.Weight_Percentage +
                                     ", " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -443,7 +443,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintBreakTimes values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintBreakTimes values (" + x.Weight_Percentage +
                                     ", " + x.Number_of_Break_Times + ", N'" + EscapeSqlText(sBreakTimeList) + "', " + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
@@ -487,7 +487,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintMaxDaysBetweenActivities values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintMaxDaysBetweenActivities values (" + x.Weight_Percentage +
                                     ", " + x.Number_of_Activities + ", N'" + EscapeSqlText(x.Activity_Id_List) + "', " + GMETHOD.g_nTimetableID + ", " + x.MaxDays + ")");
                                 DisconnectDatabase();
                             }
@@ -531,7 +531,7 @@ namespace TimeTableLinking.Database
                             {
                                 DisconnectDatabase();
                                 ConnectDatabase();
-                                int db = ExecuteNonQuerySolution("insert into Time_ConstraintMinDaysBetweenActivities values (" + x.Weight_Percentage +
+                                ExecuteNonQuerySolution("insert into Time_ConstraintMinDaysBetweenActivities values (" + x.Weight_Percentage +
                                     ", N'" + EscapeSqlText(x.Consecutive_If_Same_Day) + "', " + x.Number_of_Activities + ", N'" + EscapeSqlText(x.Activity_Id_List) +
                                     "', " + GMETHOD.g_nTimetableID + ", " + x.MinDays + ")");
                                 DisconnectDatabase();
