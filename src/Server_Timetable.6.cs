@@ -42,16 +42,16 @@ namespace TimeTableLinking.Database
 		        list.Add(studentsSetHomeRoom);
 		    foreach (ConstraintStudentsSetHomeRooms studentsSetHomeRooms in Get_Space_ConstraintStudentsSetHomeRooms())
 		        list.Add(studentsSetHomeRooms);
-		    foreach (ConstraintStudentsSetMaxBuildingChangesPerDay changesPerDay1 in Get_Space_ConstraintStudentsSetMaxBuildingChangesPerDay())
-		        list.Add(changesPerDay1);
-		    foreach (ConstraintStudentsSetMaxBuildingChangesPerWeek changesPerWeek1 in Get_Space_ConstraintStudentsSetMaxBuildingChangesPerWeek())
-		        list.Add(changesPerWeek1);
-		    foreach (ConstraintStudentsSetMinGapsBetweenBuildingChanges gapsBetweenBuildingChanges1 in Get_Space_ConstraintStudentsSetMinGapsBetweenBuildingChanges())
-		        list.Add(gapsBetweenBuildingChanges1);
-		    foreach (ConstraintSubjectActivityTagPreferredRoom activityTagPreferredRoom in Get_Space_ConstraintSubjectActivityTagPreferredRoom())
-		        list.Add(activityTagPreferredRoom);
-		    foreach (ConstraintSubjectActivityTagPreferredRooms activityTagPreferredRooms in Get_Space_ConstraintSubjectActivityTagPreferredRooms())
-		        list.Add(activityTagPreferredRooms);
+		    foreach (ConstraintStudentsSetMaxBuildingChangesPerDay studentsSetChangesPerDay in Get_Space_ConstraintStudentsSetMaxBuildingChangesPerDay())
+		        list.Add(studentsSetChangesPerDay);
+		    foreach (ConstraintStudentsSetMaxBuildingChangesPerWeek studentsSetChangesPerWeek in Get_Space_ConstraintStudentsSetMaxBuildingChangesPerWeek())
+		        list.Add(studentsSetChangesPerWeek);
+		    foreach (ConstraintStudentsSetMinGapsBetweenBuildingChanges studentsSetGapsBetweenBuildingChanges in Get_Space_ConstraintStudentsSetMinGapsBetweenBuildingChanges())
+		        list.Add(studentsSetGapsBetweenBuildingChanges);
+		    foreach (ConstraintSubjectActivityTagPreferredRoom subjectActivityTagPreferredRoom in Get_Space_ConstraintSubjectActivityTagPreferredRoom())
+		        list.Add(subjectActivityTagPreferredRoom);
+		    foreach (ConstraintSubjectActivityTagPreferredRooms subjectActivityTagPreferredRooms in Get_Space_ConstraintSubjectActivityTagPreferredRooms())
+		        list.Add(subjectActivityTagPreferredRooms);
 		    foreach (ConstraintSubjectPreferredRoom subjectPreferredRoom in Get_Space_ConstraintSubjectPreferredRoom())
 		        list.Add(subjectPreferredRoom);
 		    foreach (ConstraintSubjectPreferredRooms subjectPreferredRooms in Get_Space_ConstraintSubjectPreferredRooms())
@@ -60,18 +60,18 @@ namespace TimeTableLinking.Database
 		        list.Add(constraintTeacherHomeRoom);
 		    foreach (ConstraintTeacherHomeRooms constraintTeacherHomeRooms in Get_Space_ConstraintTeacherHomeRooms())
 		        list.Add(constraintTeacherHomeRooms);
-		    foreach (ConstraintTeacherMaxBuildingChangesPerDay changesPerDay2 in Get_Space_ConstraintTeacherMaxBuildingChangesPerDay())
-		        list.Add(changesPerDay2);
-		    foreach (ConstraintTeacherMaxBuildingChangesPerWeek changesPerWeek2 in Get_Space_ConstraintTeacherMaxBuildingChangesPerWeek())
-		        list.Add(changesPerWeek2);
-		    foreach (ConstraintTeacherMinGapsBetweenBuildingChanges gapsBetweenBuildingChanges2 in Get_Space_ConstraintTeacherMinGapsBetweenBuildingChanges())
-		        list.Add(gapsBetweenBuildingChanges2);
-		    foreach (ConstraintTeachersMaxBuildingChangesPerDay changesPerDay3 in Get_Space_ConstraintTeachersMaxBuildingChangesPerDay())
-		        list.Add(changesPerDay3);
-		    foreach (ConstraintTeachersMaxBuildingChangesPerWeek changesPerWeek3 in Get_Space_ConstraintTeachersMaxBuildingChangesPerWeek())
-		        list.Add(changesPerWeek3);
-		    foreach (ConstraintTeachersMinGapsBetweenBuildingChanges gapsBetweenBuildingChanges3 in Get_Space_ConstraintTeachersMinGapsBetweenBuildingChanges())
-		        list.Add(gapsBetweenBuildingChanges3);
+		    foreach (ConstraintTeacherMaxBuildingChangesPerDay teacherChangesPerDay in Get_Space_ConstraintTeacherMaxBuildingChangesPerDay())
+		        list.Add(teacherChangesPerDay);
+		    foreach (ConstraintTeacherMaxBuildingChangesPerWeek teacherChangesPerWeek in Get_Space_ConstraintTeacherMaxBuildingChangesPerWeek())
+		        list.Add(teacherChangesPerWeek);
+		    foreach (ConstraintTeacherMinGapsBetweenBuildingChanges teacherGapsBetweenBuildingChanges in Get_Space_ConstraintTeacherMinGapsBetweenBuildingChanges())
+		        list.Add(teacherGapsBetweenBuildingChanges);
+		    foreach (ConstraintTeachersMaxBuildingChangesPerDay teachersChangesPerDay in Get_Space_ConstraintTeachersMaxBuildingChangesPerDay())
+		        list.Add(teachersChangesPerDay);
+		    foreach (ConstraintTeachersMaxBuildingChangesPerWeek teachersChangesPerWeek in Get_Space_ConstraintTeachersMaxBuildingChangesPerWeek())
+		        list.Add(teachersChangesPerWeek);
+		    foreach (ConstraintTeachersMinGapsBetweenBuildingChanges teachersGapsBetweenBuildingChanges in Get_Space_ConstraintTeachersMinGapsBetweenBuildingChanges())
+		        list.Add(teachersGapsBetweenBuildingChanges);
 		    return list;
 		}
 

@@ -25,11 +25,11 @@ namespace TimeTableLinking.Database
                         {
                             string sStudents = GMETHOD.Entity2EntityID(x.Students, GMETHOD.EntityType.Students);
                             string sSubject = GMETHOD.Entity2EntityID(x.Subject, GMETHOD.EntityType.Subject);
-                            string sPreferrredTimeSlots = x.GetStringIDs();
+                            string sPreferredTimeSlots = x.GetStringIDs();
                             SqlDataReader dr = DataReaderSolution("select * from Time_ConstraintActivitiesPreferredTimeSlots where " +
                                 "(Teacher = N'" + EscapeSqlText(x.Teacher) + "') AND (Students = N'" + EscapeSqlText(sStudents) +
                                 "') AND (Subject = N'" + EscapeSqlText(sSubject) + "') AND (Number_of_Preferred_Time_Slots = " + x.Number_of_Preferred_Time_Slots +
-                                ") AND (Preferred_TimeSlot_List = N'" + EscapeSqlText(sPreferrredTimeSlots) +
+                                ") AND (Preferred_TimeSlot_List = N'" + EscapeSqlText(sPreferredTimeSlots) +
                                 "') AND (FK_TimetableID = " + GMETHOD.g_nTimetableID + ")");
                             if (dr.HasRows == false)
                             {
@@ -37,7 +37,7 @@ namespace TimeTableLinking.Database
                                 ConnectDatabase();
                                 ExecuteNonQuerySolution("insert into Time_ConstraintActivitiesPreferredTimeSlots values (" +
                                     x.Weight_Percentage + ", N'" + EscapeSqlText(x.Teacher) + "', N'" + EscapeSqlText(sStudents) + "', N'" + EscapeSqlText(sSubject) + "', N'" +
-                                    EscapeSqlText(x.Activity_Tag) + "', " + x.Number_of_Preferred_Time_Slots + ", N'" + EscapeSqlText(sPreferrredTimeSlots) +
+                                    EscapeSqlText(x.Activity_Tag) + "', " + x.Number_of_Preferred_Time_Slots + ", N'" + EscapeSqlText(sPreferredTimeSlots) +
                                     "'," + GMETHOD.g_nTimetableID + ")");
                                 DisconnectDatabase();
                             }
