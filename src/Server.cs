@@ -201,13 +201,10 @@ namespace TimeTableLinking.Database
 
         public List<Teacher> Update_Teachers_List()
         {
-            // This empty list is replaced on the next line. The value that matters is the
-            // launcher's result.
-            List<Teacher> lsTemporary = new List<Teacher>();
             Server_Launcher pLauncher = new Server_Launcher();
             // Teachers come from the launcher store, then pass through the timetable store's
             // conflict resolution. The list returned is that resolved list, not the raw one.
-            lsTemporary = pLauncher.Get_Teachers_List();
+            List<Teacher> lsTemporary = pLauncher.Get_Teachers_List();
             Server_Timetable pTimeTable = new Server_Timetable();
             return pTimeTable.ResolvingTeacherListConflict(lsTemporary);
         }

@@ -327,10 +327,9 @@ namespace TimeTableLinking.Database
              * Danh sách xuất ra. 
              * Khởi tạo từ danh sách lsStandardTeacherList.
              */
-            List<Teacher> resultSet = new List<Teacher>();
-            // This assigns the same list object that was passed in, not a copy. Names added below
-            // also appear in the caller's list, and the new List created above is discarded.
-            resultSet = lsStandardTeacherList;
+            // This is the same list object that was passed in, not a copy. Names added below
+            // also appear in the caller's list.
+            List<Teacher> resultSet = lsStandardTeacherList;
 
             /* Danh sách xưng danh thầy cô trong VEMIS_Timetable mà không khớp với VEMIS_Launcher. */
             List<string> lsNameConflict = new List<string>();
@@ -399,7 +398,7 @@ namespace TimeTableLinking.Database
                 string strDisplayNameConflict = "";
                 for (int i = 0; i < lsNameConflict.Count; i++)
                 {
-                    strDisplayNameConflict += lsNameConflict.ElementAt(i).ToString();
+                    strDisplayNameConflict += lsNameConflict.ElementAt(i);
                     strDisplayNameConflict += "\n";
                 }
                 MessageBoxStyle.MessageBoxStyle_Ok mLabel 
