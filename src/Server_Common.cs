@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using TimeTableLinking.Globals;
 using TimeTableLinking.Objects;
 
-using Databases = ConnectServerVEMIS.StringConnectServerVEMIS;
-
 namespace TimeTableLinking.Database
 {
     /// <summary>
@@ -28,8 +26,7 @@ namespace TimeTableLinking.Database
         {
             // The connection string is loaded from the named file when the object is created.
             // Every query in this class uses it.
-            Databases DB = new Databases("Con_VEMIS_Common.obj");
-            StringConnect = DB.StringConnect;
+            StringConnect = new ConnectServerVEMIS.StringConnectServerVEMIS("Con_VEMIS_Common.obj").StringConnect;
         }
 
         /// <summary>

@@ -6,8 +6,6 @@ using System.Linq;
 using TimeTableLinking.Globals;
 using TimeTableLinking.Objects;
 
-using Databases = ConnectServerVEMIS.StringConnectServerVEMIS;
-
 namespace TimeTableLinking.Database
 {
     class Server_Launcher : Server
@@ -18,8 +16,7 @@ namespace TimeTableLinking.Database
         {
             // The connection string is read from the named file for the launcher (account)
             // database.
-            Databases DB = new Databases("Con_VEMIS_Launcher.obj");
-            StringConnect = DB.StringConnect;
+            StringConnect = new ConnectServerVEMIS.StringConnectServerVEMIS("Con_VEMIS_Launcher.obj").StringConnect;
         }
 
         protected override List<Teacher> Get_Teachers_List()

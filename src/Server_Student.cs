@@ -6,8 +6,6 @@ using System.Linq;
 using TimeTableLinking.Globals;
 using TimeTableLinking.Objects;
 
-using Databases = ConnectServerVEMIS.StringConnectServerVEMIS;
-
 namespace TimeTableLinking.Database
 {
     /// <summary>
@@ -21,8 +19,7 @@ namespace TimeTableLinking.Database
         public Server_Student()
         {
             // The connection string is read from the named file for the student database.
-            Databases DB = new Databases("Con_VEMIS_Student.obj");
-            StringConnect = DB.StringConnect;
+            StringConnect = new ConnectServerVEMIS.StringConnectServerVEMIS("Con_VEMIS_Student.obj").StringConnect;
         }
 
         protected override List<Year> Get_Students_List()

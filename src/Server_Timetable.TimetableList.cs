@@ -11,8 +11,6 @@ using TimeTableLinking.Utility;
 
 using TimeTableLinking.Objects;
 
-using Databases = ConnectServerVEMIS.StringConnectServerVEMIS;
-
 namespace TimeTableLinking.Database
 {
     partial class Server_Timetable : Server
